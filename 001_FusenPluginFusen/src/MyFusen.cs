@@ -30,7 +30,7 @@ namespace FusenPlugin_Fusen
 
         public string menuname { get { return "サンプルプラグイン(MyFusen)";  } }
 
-        public UseWindowHandleType nUseWindowHandle { get { return UseWindowHandleType.UseWindowHandleType_NONE; } }
+        public UseWindowHandleType nUseWindowHandle { get { return UseWindowHandleType.None; } }
 
         public bool bVisibleLinkButton { get { return true; } }
         public bool bVisibleControl { get { return true; } }

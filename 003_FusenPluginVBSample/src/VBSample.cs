@@ -60,9 +60,9 @@ namespace FusenPlugin_VBSample
         {
             get
             {
-                // With notUse, the Handle passed to draw() may arrive in a different form. This
+                // With None, the Handle passed to draw() may arrive in a different form. This
                 // plugin never reads it.
-                return UseWindowHandleType.notUse; // ウインドウハンドルを渡して描画する
+                return UseWindowHandleType.None; // ウインドウハンドルを渡して描画する
                 // 0:使わない 1:背景を描き終わった時に呼び出す 2:すべて描き終わった時に呼び出す
 
                 // ウインドウに対して、ウインドウハンドルを利用して何らかの処理をした結果、それが後ろにもふせん本体

@@ -204,7 +204,7 @@ namespace FusenPlugin_Calc
 		public string menuname { get { return "Lua計算器"; } }
 		
 		// プラグインにウィンドウハンドルを渡すかどうか。
-		public UseWindowHandleType nUseWindowHandle  { get { return UseWindowHandleType.UseWindowHandleType_2; } }
+		public UseWindowHandleType nUseWindowHandle  { get { return UseWindowHandleType.FusenOnly; } }
 		
 		// リンクボタン（左上の丸いやつ）を表示するかどうか
 		public bool bVisibleLinkButton { get { return false; } }

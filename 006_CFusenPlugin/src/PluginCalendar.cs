@@ -884,7 +884,7 @@ public void draw(IntPtr Handle, ref FormWindowState sts, Graphics g, Font f, Col
 		{
 			get
 			{
-				return UseWindowHandleType.NotUse;
+				return UseWindowHandleType.None;
 			}
 		}
 		public bool bVisibleLinkButton

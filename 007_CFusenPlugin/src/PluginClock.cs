@@ -593,7 +593,7 @@ namespace CFusenPlugin
 
 		public UseWindowHandleType nUseWindowHandle
 		{
-			get { return UseWindowHandleType.NotUse; }
+			get { return UseWindowHandleType.None; }
 		}
 		public bool bVisibleLinkButton
 		{

@@ -137,7 +137,7 @@ namespace FusenPlugin_Graphics
         public CFusenPlugin.UseWindowHandleType nUseWindowHandle
         {
             // The host hands this plugin its paint panel rather than the window handle.
-            get { return CFusenPlugin.UseWindowHandleType.PaintPanelUse; }
+            get { return CFusenPlugin.UseWindowHandleType.None; }
         }
 
         public bool bVisibleLinkButton

@@ -64,7 +64,7 @@ namespace FusenPlugin_Markdown
         {
             get
             {
-                return UseWindowHandleType.NONE;
+                return UseWindowHandleType.None;
             }
         }
 

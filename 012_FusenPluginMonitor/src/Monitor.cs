@@ -59,7 +59,7 @@ namespace FusenPlugin_Monitor
 		/// ウィンドウハンドル取得タイプ
 		/// </summary>
 		public UseWindowHandleType nUseWindowHandle{
-			get { return UseWindowHandleType.NONE; }
+			get { return UseWindowHandleType.None; }
 		}
 		/// <summary>
 		/// リンクボタン表示

@@ -394,7 +394,7 @@ namespace CFusenPlugin
         /// <summary>
         /// 上位ウィンドウ使用宣言 プロパティ
         /// </summary>
-        public UseWindowHandleType nUseWindowHandle { get { return UseWindowHandleType.USEWINDOWHANDLE_NONE; } }
+        public UseWindowHandleType nUseWindowHandle { get { return UseWindowHandleType.None; } }
         /// <summary>
         /// リンクボタン表示宣言 プロパティ
         /// </summary>

@@ -430,7 +430,7 @@ namespace CFusenPlugin
         {
             get
             {
-                return (UseWindowHandleType.UseWindowHandle);
+                return (UseWindowHandleType.FusenAndControl);
             }
         }
 

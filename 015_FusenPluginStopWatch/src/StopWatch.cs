@@ -209,7 +209,7 @@ namespace FusenPlugin_StopWatch
 		public int Interval { get { return 0; } }
 		public string template { get { return "6014550002960151CCCCFF000000FFFFFF0100\u009B00000000000000018ＭＳ Ｐゴシック"; } }
 		public string menuname { get { return "サンプルプラグイン(ストップウォッチ)"; } }
-		public UseWindowHandleType nUseWindowHandle {get {return UseWindowHandleType.WindowPlaceExpantion;}}	//付箋ハンドルが必要か？
+		public UseWindowHandleType nUseWindowHandle {get {return UseWindowHandleType.FusenAndControl;}}	//付箋ハンドルが必要か？
 		public bool bVisibleLinkButton {get {return false;}}
 		public bool bVisibleControl	{get {return false;}}	//コントロールボタンは表示されているか？
 		public bool bEnableControl	{get {return false;}}	//コントロールボタンのEnabledを変更したか？

@@ -152,7 +152,7 @@ namespace FusenPlugin_Template
 		{
 			get
 			{
-				return UseWindowHandleType.WindowHandleNone;
+				return UseWindowHandleType.None;
 			}
 		}
 

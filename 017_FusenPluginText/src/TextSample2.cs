@@ -144,7 +144,7 @@ namespace FusenPlugin_Text
         {
             // テキスト描画中にフセン本体のウインドウハンドル取得
             // するかしないかを設定する
-            get { return UseWindowHandleType.TextFusen; }
+            get { return UseWindowHandleType.FusenAndControl; }
         }
 
         public bool bVisibleLinkButton

@@ -13,6 +13,7 @@ using System.Windows.Forms;
 using CFusenPlugin;
 using KeraLua;
 using NLua;
+using Lua = NLua.Lua;
 
 using LuaScript;
 using System.Media;
