@@ -3,7 +3,10 @@ namespace CFusen
     using System;
     using System.ComponentModel;
     using System.Drawing;
+    using System.Reflection;
+    using System.Runtime.InteropServices;
     using System.Windows.Forms;
+    using _base_WinForm;
 
     /// <summary>
     /// 付箋の本文エリア。プラグインはこのパネルの Paint で描画し、文字は中の複数行 TextBox が持つ。
@@ -60,6 +63,110 @@ namespace CFusen
         {
             textBox1.BackColor = BackColor;
             base.OnBackColorChanged(e);
+        }
+
+        // Mono は枠のない付箋の本文で、Windows が送る非クライアント領域のメッセージ (WM_NCLBUTTONDOWN,
+        // WM_NCLBUTTONDBLCLK) も、移動・サイズ変更のループ (WM_ENTERSIZEMOVE, WM_MOVING, WM_SIZING,
+        // WM_EXITSIZEMOVE) も作らず、マウスの操作を付箋本体へそのまま渡す。そこで付箋の当たり判定
+        // (MyHitTest) で枠か本文かを決め、同じメッセージを付箋の WndProc に渡す。
+        private int nHit;
+        private Point ptDrag;
+        private Rectangle rDrag;
+
+        protected override void OnParentChanged(EventArgs e)
+        {
+            base.OnParentChanged(e);
+            if (Parent is Form_SnapMove)
+            {
+                Parent.MouseDown += Fusen_MouseDown;
+                Parent.MouseMove += Fusen_MouseMove;
+                Parent.MouseUp += Fusen_MouseUp;
+                Parent.MouseDoubleClick += Fusen_MouseDoubleClick;
+            }
+        }
+
+        private IntPtr SendToFusen(int msg, int wParam, IntPtr lParam)
+        {
+            object[] args = { Message.Create(Parent.Handle, msg, (IntPtr)wParam, lParam) };
+            typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Parent, args);
+            return ((Message)args[0]).Result;
+        }
+
+        private int HitTest()
+        {
+            Form_SnapMove f = (Form_SnapMove)Parent;
+            if (f.bLock)
+            {
+                return 0;
+            }
+            Message m = Message.Create(f.Handle, WinFormDefs.WM_NCHITTEST, IntPtr.Zero, (IntPtr)((Cursor.Position.Y << 16) | (Cursor.Position.X & 0xFFFF)));
+            f.MyHitTest(ref m);
+            return (int)m.Result;
+        }
+
+        private void Fusen_MouseDown(object sender, MouseEventArgs e)
+        {
+            if (e.Button != MouseButtons.Left)
+            {
+                return;
+            }
+            nHit = HitTest();
+            SendToFusen(WinFormDefs.WM_NCLBUTTONDOWN, nHit, IntPtr.Zero);
+            if (nHit != 0)
+            {
+                ptDrag = Cursor.Position;
+                rDrag = Parent.Bounds;
+                SendToFusen(WinFormDefs.WM_ENTERSIZEMOVE, 0, IntPtr.Zero);
+            }
+        }
+
+        private void Fusen_MouseMove(object sender, MouseEventArgs e)
+        {
+            if (nHit == 0 || e.Button != MouseButtons.Left)
+            {
+                return;
+            }
+            int dx = Cursor.Position.X - ptDrag.X;
+            int dy = Cursor.Position.Y - ptDrag.Y;
+            WinFormDefs.RECT r = new WinFormDefs.RECT(rDrag.Left, rDrag.Top, rDrag.Right, rDrag.Bottom);
+            if (nHit == 2)
+            {
+                r = new WinFormDefs.RECT(rDrag.Left + dx, rDrag.Top + dy, rDrag.Right + dx, rDrag.Bottom + dy);
+            }
+            if (nHit == 10 || nHit == 13 || nHit == 16) r.Left += dx;
+            if (nHit == 11 || nHit == 14 || nHit == 17) r.Right += dx;
+            if (nHit == 12 || nHit == 13 || nHit == 14) r.Top += dy;
+            if (nHit == 15 || nHit == 16 || nHit == 17) r.Bottom += dy;
+            IntPtr p = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(WinFormDefs.RECT)));
+            try
+            {
+                Marshal.StructureToPtr(r, p, false);
+                // WMSZ_LEFT(1)～WMSZ_BOTTOMRIGHT(8) は HTLEFT(10)～HTBOTTOMRIGHT(17) から 9 を引いた値
+                SendToFusen(nHit == 2 ? WinFormDefs.WM_MOVING : WinFormDefs.WM_SIZING, nHit == 2 ? 0 : nHit - 9, p);
+                r = (WinFormDefs.RECT)Marshal.PtrToStructure(p, typeof(WinFormDefs.RECT));
+            }
+            finally
+            {
+                Marshal.FreeHGlobal(p);
+            }
+            Parent.Bounds = new Rectangle(r.Left, r.Top, r.Right - r.Left, r.Bottom - r.Top);
+        }
+
+        private void Fusen_MouseUp(object sender, MouseEventArgs e)
+        {
+            if (nHit != 0)
+            {
+                nHit = 0;
+                SendToFusen(0x0232 /*WM_EXITSIZEMOVE*/, 0, IntPtr.Zero);
+            }
+        }
+
+        private void Fusen_MouseDoubleClick(object sender, MouseEventArgs e)
+        {
+            if (e.Button == MouseButtons.Left && HitTest() == 2)
+            {
+                SendToFusen(WinFormDefs.WM_NCLBUTTONDBLCLK, 2 /*HTCAPTION*/, IntPtr.Zero);
+            }
         }
 
         protected override void Dispose(bool disposing)

@@ -591,6 +591,7 @@ namespace CFusen
             strLink = Path.Combine(__Config.Config.strDir, Path.GetFileNameWithoutExtension(strFile) + ".NDL");
             strWinLnk = Path.Combine(__Config.Config.strDir, Path.GetFileNameWithoutExtension(strFile) + ".lnk");
             strUrl = Path.Combine(__Config.Config.strDir, Path.GetFileNameWithoutExtension(strFile) + ".url");
+            SetListEntry();
 
             if (plugin == null || plugin.bVisibleLinkButton)
             {
@@ -642,6 +643,17 @@ namespace CFusen
             // File layout is one attribute line, CRLF, then the body, in UTF-8. LoadFusen relies
             // on this to treat line 0 as the header.
             File.WriteAllText(strFileSave, s + "\r\n" + this.UserControlTextBox.Text, System.Text.Encoding.UTF8);
+            SetListEntry();
+        }
+
+        // 付箋リスト2の並べ替えに使うファイル名とタイトルを更新する
+        private void SetListEntry()
+        {
+            foreach (OneFusen f in __Config.fusenlist2.Where(o => o.fusen == this))
+            {
+                f.strFile = Path.GetFileNameWithoutExtension(strFile);
+                f.strTitle = __Util.GetMenuTitle(this);
+            }
         }
 
         public void SaveFusenFile()
