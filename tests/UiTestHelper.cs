@@ -1,0 +1,171 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using CFusen;
+
+/// <summary>
+/// Runs the program's own start-up (Program.Start) on one UI thread with a message loop, as
+/// CFusen.exe does, and drives its notes from the tests.
+/// </summary>
+public static class Ui
+{
+    static readonly Control marshal;
+
+    public static readonly string Root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", ".."));
+    public static readonly string PluginDir = Path.Combine(Root, "bin", "plugins");
+
+    static Ui()
+    {
+        var ready = new ManualResetEvent(false);
+        Control c = null;
+        var t = new Thread(() =>
+        {
+            c = new Control();
+            c.CreateControl();
+            ready.Set();
+            Application.Run();
+        });
+        t.SetApartmentState(ApartmentState.STA);
+        t.IsBackground = true;
+        t.Start();
+        ready.WaitOne();
+        marshal = c;
+    }
+
+    public static void Run(Action a)
+    {
+        Run<object>(() => { a(); return null; });
+    }
+
+    public static T Run<T>(Func<T> f)
+    {
+        Exception error = null;
+        T result = default(T);
+        marshal.Invoke((Action)(() =>
+        {
+            try { result = f(); }
+            catch (Exception e) { error = e; }
+        }));
+        if (error != null) throw new Exception(error.Message, error);
+        return result;
+    }
+
+    /// <summary>Lets the UI thread handle what is queued (paints, timers, posted calls).</summary>
+    public static void Pump(int ms = 300)
+    {
+        var end = DateTime.Now.AddMilliseconds(ms);
+        while (DateTime.Now < end)
+        {
+            Run(() => Application.DoEvents());
+            Thread.Sleep(20);
+        }
+    }
+
+    /// <summary>
+    /// Answers the next modal dialog of type T that the UI thread opens: fill sets its values,
+    /// then it closes with the given result.
+    /// </summary>
+    public static void Answer<T>(Action<T> fill, DialogResult result = DialogResult.OK) where T : Form
+    {
+        var timer = new System.Windows.Forms.Timer { Interval = 100 };
+        timer.Tick += (s, e) =>
+        {
+            T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+            if (form == null) return;
+            timer.Stop();
+            timer.Dispose();
+            fill(form);
+            form.DialogResult = result;
+        };
+        timer.Start();
+    }
+
+    /// <summary>A menu item of the note's right-click menu, found by its text as a user sees it.</summary>
+    public static ToolStripMenuItem Menu(frmPostIt f, params string[] path)
+    {
+        ToolStripItemCollection items = f.ContextMenuStrip.Items;
+        ToolStripMenuItem item = null;
+        foreach (string text in path)
+        {
+            item = items.OfType<ToolStripMenuItem>().First(i => i.Text == text);
+            items = item.DropDownItems;
+        }
+        return item;
+    }
+
+    public static List<frmPostIt> Notes()
+    {
+        return Run(() => __Config.fusenlist2.Select(o => (frmPostIt)o.fusen).ToList());
+    }
+
+    /// <summary>Holds a key down on the X display (xdotool) while the action runs.</summary>
+    public static void WithKey(string key, Action a)
+    {
+        Xdotool("keydown " + key);
+        try { Pump(200); a(); }
+        finally { Xdotool("keyup " + key); Pump(200); }
+    }
+
+    public static void Xdotool(string args)
+    {
+        using (var p = Process.Start(new ProcessStartInfo("xdotool", args) { UseShellExecute = false }))
+        {
+            p.WaitForExit();
+        }
+    }
+}
+
+/// <summary>
+/// A fresh notes folder and settings file; Start runs Program.Start on them after closing the
+/// notes of the test before.
+/// </summary>
+public class NoteFolder : IDisposable
+{
+    public readonly string Home = Path.Combine(Path.GetTempPath(), "cfusen-test-" + Guid.NewGuid().ToString("N"));
+    public string Dir { get { return Path.Combine(Home, "fusen"); } }
+    public string Bak { get { return Path.Combine(Home, "fusen", "bak"); } }
+    public string SettingFile { get { return Path.Combine(Home, "CFusen.xml"); } }
+
+    public NoteFolder(Action<GlobalConfig> settings = null)
+    {
+        Directory.CreateDirectory(Dir);
+        var config = new GlobalConfig { strDir = Dir + Path.DirectorySeparatorChar, strBak = Bak + Path.DirectorySeparatorChar };
+        if (settings != null) settings(config);
+        __Config.Config = config;
+        Program.SaveConfig(SettingFile);
+    }
+
+    public void Write(string name, string attr, string text)
+    {
+        File.WriteAllText(Path.Combine(Dir, name + ".txt"), attr + "\r\n" + text, System.Text.Encoding.UTF8);
+    }
+
+    public List<frmPostIt> Start()
+    {
+        Ui.Run(() =>
+        {
+            foreach (frmPostIt f in Application.OpenForms.OfType<frmPostIt>().ToList()) f.Close();
+            Program.Start(SettingFile, Ui.PluginDir);
+        });
+        Ui.Pump();
+        return Ui.Notes();
+    }
+
+    public string[] Files(string pattern = "*.txt")
+    {
+        return Directory.GetFiles(Dir, pattern).OrderBy(s => s).ToArray();
+    }
+
+    public void Dispose()
+    {
+        Ui.Run(() =>
+        {
+            foreach (frmPostIt f in Application.OpenForms.OfType<frmPostIt>().ToList()) f.Close();
+        });
+        try { Directory.Delete(Home, true); } catch (IOException) { }
+    }
+}
