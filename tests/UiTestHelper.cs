@@ -169,3 +169,14 @@ public class NoteFolder : IDisposable
         try { Directory.Delete(Home, true); } catch (IOException) { }
     }
 }
+
+public static class Reflect
+{
+    public static object Get(object o, string name)
+    {
+        var t = o.GetType();
+        var flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic;
+        var field = t.GetField(name, flags);
+        return field != null ? field.GetValue(o) : t.GetProperty(name, flags).GetValue(o, null);
+    }
+}
