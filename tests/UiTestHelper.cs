@@ -24,8 +24,8 @@ public static class Ui
         Control c = null;
         var t = new Thread(() =>
         {
-            c = new Control();
-            c.CreateControl();
+            c = new Form { FormBorderStyle = FormBorderStyle.None, StartPosition = FormStartPosition.Manual, Bounds = new System.Drawing.Rectangle(0, 0, 20, 20), ShowInTaskbar = false };
+            c.Show();
             ready.Set();
             Application.Run();
         });
@@ -69,12 +69,12 @@ public static class Ui
     /// Answers the next modal dialog of type T that the UI thread opens: fill sets its values,
     /// then it closes with the given result.
     /// </summary>
-    public static void Answer<T>(Action<T> fill, DialogResult result = DialogResult.OK) where T : Form
+    public static void Answer<T>(Action<T> fill, DialogResult result = DialogResult.OK, Func<T, bool> which = null) where T : Form
     {
         var timer = new System.Windows.Forms.Timer { Interval = 100 };
         timer.Tick += (s, e) =>
         {
-            T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+            T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && !(f is frmPostIt) && (which == null || which(f)));
             if (form == null) return;
             timer.Stop();
             timer.Dispose();
@@ -82,6 +82,19 @@ public static class Ui
             form.DialogResult = result;
         };
         timer.Start();
+    }
+
+    /// <summary>
+    /// Answers the next common dialog (ColorDialog, FontDialog) that the UI thread opens: fill
+    /// sets the dialog's values, as a user's choice would, and it closes with OK.
+    /// </summary>
+    public static void AnswerCommon<T>(Action<T> fill) where T : CommonDialog
+    {
+        Answer<Form>(form =>
+        {
+            var owner = form.GetType().GetField("owner", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public);
+            fill((T)owner.GetValue(form));
+        }, DialogResult.OK, f => f.GetType().Name == "DialogForm");
     }
 
     /// <summary>A menu item of the note's right-click menu, found by its text as a user sees it.</summary>
@@ -107,7 +120,12 @@ public static class Ui
     {
         Xdotool("keydown " + key);
         try { Pump(200); a(); }
-        finally { Xdotool("keyup " + key); Pump(200); }
+        finally
+        {
+            // The key is let go over the helper window, so Mono sees it even when the note closed.
+            Xdotool("mousemove 10 10 click 1 keyup " + key);
+            Pump(200);
+        }
     }
 
     public static void Xdotool(string args)

@@ -904,8 +904,8 @@ namespace CFusen
             {
                 File.Delete(Path.Combine(sDir, sFile + ".txt")); //元ファイル削除
                 File.Delete(Path.Combine(sDir, sFile + ".NDL")); //リンクファイル削除
-                File.Delete(Path.Combine(sDir, sFile + ".LNK")); //リンクファイル削除
-                File.Delete(Path.Combine(sDir, sFile + ".URL")); //リンクファイル削除
+                File.Delete(Path.Combine(sDir, sFile + ".lnk")); //リンクファイル削除
+                File.Delete(Path.Combine(sDir, sFile + ".url")); //リンクファイル削除
             }
             else
             {
@@ -919,13 +919,13 @@ namespace CFusen
                 {
                     FileSystem.MoveFile(Path.Combine(sDir, sFile + ".NDL"), Path.Combine(sBak, sFile + ".NDL"), true); //リンクファイル移動
                 }
-                if(File.Exists(Path.Combine(sDir, sFile + ".LNK")))
+                if(File.Exists(Path.Combine(sDir, sFile + ".lnk")))
                 {
-                    FileSystem.MoveFile(Path.Combine(sDir, sFile + ".LNK"), Path.Combine(sBak, sFile + ".LNK"), true); //リンクファイル移動
+                    FileSystem.MoveFile(Path.Combine(sDir, sFile + ".lnk"), Path.Combine(sBak, sFile + ".lnk"), true); //リンクファイル移動
                 }
-                if (File.Exists(Path.Combine(sDir, sFile + ".URL")))
+                if (File.Exists(Path.Combine(sDir, sFile + ".url")))
                 {
-                    FileSystem.MoveFile(Path.Combine(sDir, sFile + ".URL"), Path.Combine(sBak, sFile + ".URL"), true); //リンクファイル移動
+                    FileSystem.MoveFile(Path.Combine(sDir, sFile + ".url"), Path.Combine(sBak, sFile + ".url"), true); //リンクファイル移動
                 }
             }
         }
