@@ -99,10 +99,11 @@ public class NoteJobsTest
             Assert.True(Ui.Run(() => f.UserControlTextBox.Enabled));
             Assert.True(Ui.Run(() => Field(f, "bSave").Visible));
 
-            Ui.Run(() => f.Activate());
-            Ui.Xdotool("type --delay 50 memo");
+            Ui.Xdotool(string.Format("windowfocus {0} type --delay 50 memo", Ui.Run(() => f.Handle)));
             Ui.Pump();
-            Ui.Run(() => ((Button)Field(f, "bSave")).PerformClick());
+            Point save = Ui.Run(() => Field(f, "bSave").PointToScreen(new Point(2, 8)));
+            Ui.Xdotool(string.Format("mousemove {0} {1} click 1", save.X, save.Y));
+            Ui.Pump();
             Assert.False(Ui.Run(() => f.UserControlTextBox.Enabled));
             Assert.False(Ui.Run(() => Field(f, "bSave").Visible));
             Assert.Equal("memo", File.ReadAllText(f.strFile).Split('\n')[1]);
@@ -261,6 +262,166 @@ public class NoteJobsTest
 
             Ui.Run(() => f.Dispose());
             Assert.True(new CFusenAttr(SavedAttr(f.strFile)).bTopFlag);
+        }
+    }
+
+    [Fact]
+    public void 雛形に登録は名前を聞き_その雛形がこの付箋の見た目になり_全部の付箋のメニューに名前が出る()
+    {
+        using (var folder = new NoteFolder())
+        {
+            folder.Write("a", Attr(100, 100, Color.FromArgb(0xE5, 0xFF, 0xE5)), "登録元");
+            folder.Write("b", Attr(500, 100, Color.White), "ほか");
+            var notes = folder.Start().OrderBy(n => n.attr.x).ToList();
+            Ui.Run(() =>
+            {
+                Ui.Answer<frmSetTempName>(d => d.textTempName.Text = "緑");
+                Ui.Menu(notes[0], "雛形に登録(&Z)", "3").PerformClick();
+            });
+            Assert.Equal(notes[0].attr.ToString(), __Config.Config.strTemplate[3]);
+            Assert.Equal("緑", __Config.Config.strTempName[3]);
+            foreach (var f in notes)
+            {
+                Assert.Equal("緑", Ui.Run(() => Ui.Menu(f, "雛形から作成(&U)").DropDownItems[3].Text));
+                Assert.Equal("緑", Ui.Run(() => Ui.Menu(f, "雛形に登録(&Z)").DropDownItems[2].Text));
+            }
+        }
+    }
+
+    [Fact]
+    public void アラートはその秒に付箋を補色の枠で揺らし_Escで止める()
+    {
+        using (var folder = new NoteFolder())
+        {
+            var f = StartOne(folder, "アラーム");
+            Point p = Ui.Run(() => f.Location);
+            DateTime at = DateTime.Now.AddSeconds(3);
+            at = at.AddTicks(-(at.Ticks % TimeSpan.TicksPerSecond));
+            Ui.Run(() =>
+            {
+                Ui.Answer<frmSetAlert>(d => { d.dateTimePicker1.Value = at; d.dateTimePicker2.Value = at; d.cbAlert.Checked = true; });
+                Ui.Menu(f, "アラート(&A)").PerformClick();
+            });
+            Assert.True(f.attr.bAlert);
+            Assert.Equal(at, f.attr.tDoTime);
+            Assert.Equal(at, new CFusenAttr(SavedAttr(f.strFile)).tDoTime);
+
+            for (int i = 0; i < 100 && f.bStopAlert != 1; i++) System.Threading.Thread.Sleep(50);
+            Assert.Equal(1, f.bStopAlert);
+            Assert.True(Math.Abs((DateTime.Now - at).TotalSeconds) < 1.5);
+            Ui.Pump(300);
+            Assert.Equal(Color.Aquamarine.ToArgb(), f.attr.fmColor.ToArgb());
+            Ui.Xdotool(string.Format("mousemove 10 10 windowfocus {0} key Escape", Ui.Run(() => f.Handle)));
+            for (int i = 0; i < 100 && f.bStopAlert != 0; i++) Ui.Pump(50);
+            Assert.Equal(0, f.bStopAlert);
+            Assert.Equal(Color.Black.ToArgb(), f.attr.fmColor.ToArgb());
+            Assert.Equal(p, Ui.Run(() => f.Location));
+            Assert.False(f.attr.bAlert);
+        }
+    }
+
+    [Fact]
+    public void リンクの貼付はURLを_url_ノーツのリンクを_NDLにして_リンクボタンを出し_空の付箋は文字を受け取る()
+    {
+        using (var folder = new NoteFolder())
+        {
+            folder.Write("a", Attr(100, 100, Color.White), "");
+            folder.Write("b", Attr(500, 100, Color.White), "既存の文字");
+            var notes = folder.Start().OrderBy(n => n.attr.x).ToList();
+
+            Ui.Run(() => { Clipboard.SetText("https://example.com/page?a=1"); Ui.Menu(notes[0], "リンクの貼付(&L)").PerformClick(); });
+            Assert.Contains("URL=https://example.com/page?a=1", File.ReadAllLines(Path.Combine(folder.Dir, "a.url")));
+            Assert.Equal("https://example.com/page?a=1", Ui.Run(() => notes[0].txt));
+            Assert.True(Ui.Run(() => Field(notes[0], "bLink").Visible));
+
+            string ndl = "<NDL>\r\n<REPLICA 49256E3A:0022C5F8>\r\n<VIEW OF1:2:3>\r\n</NDL>";
+            Ui.Run(() => { Clipboard.SetText(ndl); Ui.Menu(notes[1], "リンクの貼付(&L)").PerformClick(); });
+            Assert.Contains("<REPLICA 49256E3A:0022C5F8>", File.ReadAllText(Path.Combine(folder.Dir, "b.NDL")));
+            Assert.Equal("既存の文字", Ui.Run(() => notes[1].txt));
+            Assert.True(Ui.Run(() => Field(notes[1], "bLink").Visible));
+        }
+    }
+
+    static void Drop(frmPostIt f, IDataObject data)
+    {
+        Ui.Run(() => f.GetType().GetMethod("OnDragDrop", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+            .Invoke(f, new object[] { new DragEventArgs(data, 0, f.Left + 200, f.Top + 50, DragDropEffects.All, DragDropEffects.Link) }));
+    }
+
+    [Fact]
+    public void URLやファイルを落とすとリンクになり_Ctrlでは付箋の複製にリンクが付く()
+    {
+        using (var folder = new NoteFolder())
+        {
+            var f = StartOne(folder, "");
+            Drop(f, new DataObject("http://example.com/dropped"));
+            Assert.Contains("URL=http://example.com/dropped", File.ReadAllLines(f.strFile.Replace(".txt", ".url")));
+            Assert.Equal("http://example.com/dropped", Ui.Run(() => f.txt));
+            Assert.True(f.bWithLink);
+
+            string other = Path.Combine(folder.Home, "other.url");
+            File.WriteAllText(other, "[InternetShortcut]\r\nURL=http://example.com/file\r\n");
+            Ui.Xdotool(string.Format("mousemove {0} {1}", f.Left + 50, f.Top + 50));
+            Ui.WithKey("ctrl", () => Drop(f, new DataObject(DataFormats.FileDrop, new[] { other })));
+            var copy = Ui.Notes().Single(n => n != f);
+            Assert.Equal(File.ReadAllText(other), File.ReadAllText(copy.strFile.Replace(".txt", ".url")));
+            Assert.True(copy.bWithLink);
+            Assert.Contains("URL=http://example.com/dropped", File.ReadAllLines(f.strFile.Replace(".txt", ".url")));
+        }
+    }
+
+    [Fact]
+    public void 付箋一覧はアイコン付きで全部の付箋を並べ_Shiftでリンク_Ctrlでアラームの付箋だけになり_クリックした付箋を揺らす()
+    {
+        using (var folder = new NoteFolder())
+        {
+            var alarm = new CFusenAttr(Attr(700, 100, Color.White)) { tDoTime = DateTime.Now.AddHours(1), bAlert = true };
+            folder.Write("1", Attr(100, 100, Color.White), "ふつう");
+            folder.Write("2", Attr(400, 100, Color.White), "リンク");
+            folder.Write("3", alarm.ToString(), "アラーム");
+            File.WriteAllText(Path.Combine(folder.Dir, "2.url"), "[InternetShortcut]\r\nURL=http://example.com/\r\n");
+            var notes = folder.Start().OrderBy(n => n.attr.x).ToList();
+
+            Assert.Equal(new[] { "ふつう", "リンク*", "アラーム*" }, Ui.ListTitles(notes[0]));
+            Assert.Equal(new[] { "リンク*" }, Ui.ListTitles(notes[0], "shift"));
+            Assert.Equal(new[] { "アラーム*" }, Ui.ListTitles(notes[0], "ctrl"));
+
+            int moves = 0;
+            Point p = Ui.Run(() => notes[2].Location);
+            Ui.Run(() => notes[2].Move += (s, e) => moves++);
+            var item = Ui.OpenList(notes[0])[2];
+            Ui.Run(() => item.PerformClick());
+            Ui.Xdotool("key Escape");
+            Assert.True(moves > 10);
+            Assert.Equal(p, Ui.Run(() => notes[2].Location));
+            Assert.True(Ui.Run(() => notes[2].Visible));
+        }
+    }
+
+    [Fact]
+    public void プラグインメニューはプラグイン付箋にだけその名前で出て_プラグインのメニューを呼ぶ()
+    {
+        using (var folder = new NoteFolder())
+        {
+            folder.Write("a", Attr(100, 100, Color.White), "文字");
+            folder.Write("b", Attr(500, 100, Color.White, 20), "0,100");
+            var notes = folder.Start().OrderBy(n => n.attr.x).ToList();
+            Assert.False(Ui.Run(() => notes[0].ContextMenuStrip.Items.Cast<ToolStripItem>().Single(i => i.Name == "プラグインメニューToolStripMenuItem").Available));
+            var item = Ui.Run(() => notes[1].ContextMenuStrip.Items.Cast<ToolStripItem>().Single(i => i.Name == "プラグインメニューToolStripMenuItem"));
+            Assert.True(item.Available);
+            Assert.Equal("カレンダーの設定", item.Text);
+
+            Ui.Run(() =>
+            {
+                Ui.Answer<Form>(d =>
+                {
+                    ((RadioButton)Reflect.Get(d, "radioButton3")).Checked = true;
+                    ((TrackBar)Reflect.Get(d, "trackBar1")).Value = 120;
+                }, DialogResult.OK, d => d.GetType().FullName == "CFusenPlugin.frmSetting");
+                item.PerformClick();
+            });
+            Assert.Equal("1,120", Ui.Run(() => notes[1].txt));
+            Assert.Equal("1,120", File.ReadAllText(notes[1].strFile).Split('\n')[1]);
         }
     }
 }

@@ -15,17 +15,6 @@ public class StartTest
         return a.ToString();
     }
 
-    static string[] ListTitles(frmPostIt f)
-    {
-        return Ui.Run(() =>
-        {
-            f.ContextMenuStrip.Show(f, new Point(5, 5));
-            string[] titles = Ui.Menu(f, "付箋一覧").DropDownItems.Cast<ToolStripItem>().Select(i => i.Text).ToArray();
-            f.ContextMenuStrip.Close();
-            return titles;
-        });
-    }
-
     [Fact]
     public void 空のフォルダーでは付箋を一枚作って保存し_次の起動でその付箋を開く()
     {
@@ -106,12 +95,12 @@ public class StartTest
             folder.Write("2", Attr(0, 200, Color.White), "あんず");
             folder.Write("3", Attr(0, 300, Color.White), "うめ");
             var f = folder.Start()[0];
-            Assert.Equal(new[] { "いちご", "あんず", "うめ" }, ListTitles(f));
+            Assert.Equal(new[] { "いちご", "あんず", "うめ" }, Ui.ListTitles(f));
 
             __Config.Config.nSortOrder = 1;
-            Assert.Equal(new[] { "あんず", "いちご", "うめ" }, ListTitles(f));
+            Assert.Equal(new[] { "あんず", "いちご", "うめ" }, Ui.ListTitles(f));
             __Config.Config.nSortOrder = 10;
-            Assert.Equal(new[] { "うめ", "あんず", "いちご" }, ListTitles(f));
+            Assert.Equal(new[] { "うめ", "あんず", "いちご" }, Ui.ListTitles(f));
         }
     }
 }

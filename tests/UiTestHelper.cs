@@ -110,6 +110,25 @@ public static class Ui
         return item;
     }
 
+    /// <summary>Right-clicks the note as a user does (holding key, if given) and returns the note list.</summary>
+    public static ToolStripItem[] OpenList(frmPostIt f, string key = null)
+    {
+        string click = string.Format("mousemove {0} {1} click 3", f.Left + 50, f.Top + 50);
+        if (key == null) Xdotool(click);
+        else WithKey(key, () => Xdotool(click));
+        Pump();
+        return Run(() => Menu(f, "付箋一覧").DropDownItems.Cast<ToolStripItem>().ToArray());
+    }
+
+    public static string[] ListTitles(frmPostIt f, string key = null)
+    {
+        var items = OpenList(f, key);
+        string[] titles = Run(() => items.Select(i => i.Text + (i.Image != null ? "*" : "")).ToArray());
+        Xdotool("key Escape");
+        Pump();
+        return titles;
+    }
+
     public static List<frmPostIt> Notes()
     {
         return Run(() => __Config.fusenlist2.Select(o => (frmPostIt)o.fusen).ToList());
@@ -123,7 +142,7 @@ public static class Ui
         finally
         {
             // The key is let go over the helper window, so Mono sees it even when the note closed.
-            Xdotool("mousemove 10 10 click 1 keyup " + key);
+            Xdotool(string.Format("mousemove 10 10 windowfocus {0} keyup {1}", Run(() => marshal.Handle), key));
             Pump(200);
         }
     }

@@ -21,6 +21,7 @@ namespace CFusen
         public static readonly string SettingFile = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "CFusen.xml");
 
         private static HotKey hotKey;
+        private static AlertKeyFilter alertKeyFilter;
 
         [STAThread]
         static void Main()
@@ -45,6 +46,11 @@ namespace CFusen
             __Config.fusenlist2 = new List<OneFusen>();
             __Config.pluginerror = new PluginError();
             __Config.plugins = LoadPlugins(pluginDir);
+            if (alertKeyFilter == null)
+            {
+                alertKeyFilter = new AlertKeyFilter();
+                Application.AddMessageFilter(alertKeyFilter);
+            }
 
             string[] files = Directory.GetFiles(__Config.Config.strDir, "*.txt");
             foreach (string file in files)
@@ -120,6 +126,24 @@ namespace CFusen
                 }
             }
             return plugins;
+        }
+    }
+
+    /// <summary>
+    /// Mono の DoEvents はキー入力を PreProcessMessage (ProcessDialogKey) に通さない。アラートで揺れている付箋
+    /// (bStopAlert == 1) は StandoutFusen の DoEvents の中にいるので、そのキーを付箋に渡して Esc で止められるようにする。
+    /// </summary>
+    class AlertKeyFilter : IMessageFilter
+    {
+        public bool PreFilterMessage(ref Message m)
+        {
+            Control c = Control.FromHandle(m.HWnd);
+            frmPostIt f = (c == null) ? null : c.FindForm() as frmPostIt;
+            if (m.Msg == _base_WinForm.WinFormDefs.WM_KEYDOWN && f != null && f.bStopAlert == 1)
+            {
+                return c.PreProcessMessage(ref m);
+            }
+            return false;
         }
     }
 }
