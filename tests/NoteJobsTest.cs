@@ -424,4 +424,130 @@ public class NoteJobsTest
             Assert.Equal("1,120", File.ReadAllText(notes[1].strFile).Split('\n')[1]);
         }
     }
+
+    [Fact]
+    public void アプリを閉じるは全部の付箋と設定を保存してプログラムを終える()
+    {
+        using (var folder = new NoteFolder(c => c.nSortOrder = 1))
+        {
+            folder.Write("quit", Attr(300, 200, Color.White), "終了");
+            var start = new System.Diagnostics.ProcessStartInfo("mono", Path.Combine(Ui.Root, "bin", "CFusen.exe")) { UseShellExecute = false };
+            start.EnvironmentVariables["HOME"] = folder.Home;
+            DateTime before = DateTime.Now.AddSeconds(-1);
+            File.SetLastWriteTime(folder.SettingFile, before.AddHours(-1));
+            string windows = Ui.Xdotool("search --onlyvisible --name .");
+            using (var p = System.Diagnostics.Process.Start(start))
+            {
+                string note = "";
+                for (int i = 0; i < 100 && note == ""; i++)
+                {
+                    System.Threading.Thread.Sleep(100);
+                    note = Ui.Xdotool("search --onlyvisible --name .").Split('\n').Except(windows.Split('\n')).FirstOrDefault() ?? "";
+                }
+                Ui.Xdotool("sleep 1 mousemove 400 280 mousedown 1 sleep 0.2 mousemove 420 290 sleep 0.2 mousemove 440 310 sleep 0.2 mouseup 1");
+                Ui.Xdotool("mousemove 440 310 windowfocus " + note + " click 3 sleep 1 key q");
+                Assert.True(p.WaitForExit(20000));
+            }
+            var saved = new CFusenAttr(SavedAttr(Path.Combine(folder.Dir, "quit.txt")));
+            Assert.Equal(new[] { 340, 230 }, new[] { saved.x, saved.y });
+            Assert.True(before < File.GetLastWriteTime(folder.SettingFile));
+            Assert.Equal(1, Program.LoadConfig(folder.SettingFile).nSortOrder);
+        }
+    }
+
+    static void Keys(frmPostIt f, string keys)
+    {
+        Ui.Run(() => { f.Activate(); f.Focus(); });
+        Ui.Xdotool(string.Format("mousemove 10 10 windowfocus {0} key {1}", Ui.Run(() => f.Handle), keys));
+        Ui.Pump();
+    }
+
+    [Fact]
+    public void 上下キーで最大化と元に戻すを切り替え_Escは元に戻してファイルから読み直し_左右はプラグインに渡る()
+    {
+        using (var folder = new NoteFolder())
+        {
+            folder.Write("a", Attr(100, 100, Color.White), "保存済み");
+            folder.Write("b", Attr(500, 100, Color.White, 20), "0,100");
+            var notes = folder.Start().OrderBy(n => n.attr.x).ToList();
+            var f = notes[0];
+
+            Keys(notes[1], "Right");
+            Assert.Equal("1", Ui.Run(() => notes[1].txt));
+            Keys(notes[1], "Left Left");
+            Assert.Equal("-1", Ui.Run(() => notes[1].txt));
+
+            Keys(f, "Up");
+            Assert.Equal(FormWindowState.Maximized, Ui.Run(() => f.WindowState));
+            Keys(f, "Down");
+            Assert.Equal(FormWindowState.Normal, Ui.Run(() => f.WindowState));
+
+            Keys(f, "Up");
+            Ui.Run(() => f.txt = "保存していない");
+            Keys(f, "Escape");
+            Assert.Equal(FormWindowState.Normal, Ui.Run(() => f.WindowState));
+            Assert.Equal("保存済み", Ui.Run(() => f.txt));
+
+
+        }
+    }
+
+    [Fact]
+    public void 本文をドラッグすると付箋が動き_枠をドラッグすると大きさが変わる()
+    {
+        using (var folder = new NoteFolder())
+        {
+            var f = StartOne(folder, "ドラッグ");
+            Rectangle r = Ui.Run(() => f.Bounds);
+            Ui.Xdotool(string.Format("mousemove {0} {1} mousedown 1 sleep 0.2 mousemove {2} {3} sleep 0.2 mousemove {4} {5} sleep 0.2 mouseup 1",
+                r.X + 100, r.Y + 80, r.X + 120, r.Y + 90, r.X + 160, r.Y + 130));
+            Ui.Pump();
+            Assert.Equal(new Rectangle(r.X + 60, r.Y + 50, r.Width, r.Height), Ui.Run(() => f.Bounds));
+
+            r = Ui.Run(() => f.Bounds);
+            Ui.Xdotool(string.Format("mousemove {0} {1} mousedown 1 sleep 0.2 mousemove {2} {3} sleep 0.2 mousemove {4} {5} sleep 0.2 mouseup 1",
+                r.Right - 2, r.Bottom - 2, r.Right + 10, r.Bottom + 5, r.Right + 38, r.Bottom + 18));
+            Ui.Pump();
+            Assert.Equal(new Rectangle(r.X, r.Y, r.Width + 40, r.Height + 20), Ui.Run(() => f.Bounds));
+
+            Ui.Run(() => f.Dispose());
+            var saved = new CFusenAttr(SavedAttr(f.strFile));
+            Assert.Equal(new[] { r.X, r.Y, r.Width + 40, r.Height + 20 }, new[] { saved.x, saved.y, saved.w, saved.h });
+        }
+    }
+
+    [Fact]
+    public void メール送信は一行目を件名にしてエスケープしたmailtoを開き_リンクボタンは優先するリンクファイルを開く()
+    {
+        using (var folder = new NoteFolder(c => c.strMailAddress = "fusen@example.com"))
+        {
+            folder.Write("m", Attr(100, 100, Color.White), "件名 50%?\r\n本文 a&b, c;\"d\"");
+            folder.Write("l", Attr(500, 100, Color.White), "リンク");
+            string log = Path.Combine(folder.Home, "opened.log");
+            string script = "#!/bin/sh\necho \"$0\" >> " + log + "\n";
+            string mailto = "mailto:fusen@example.com?subject=件名 50%25%3F&body=件名 50%25%3F%0A本文 a%26b%2C c%3B%22d%22";
+            string bin = Path.Combine(folder.Home, "bin");
+            Directory.CreateDirectory(bin);
+            foreach (string file in new[] { Path.Combine(bin, mailto), Path.Combine(folder.Dir, "l.NDL"), Path.Combine(folder.Dir, "l.url") })
+            {
+                File.WriteAllText(file, script);
+                System.Diagnostics.Process.Start("chmod", "+x \"" + file + "\"").WaitForExit();
+            }
+            string path = Environment.GetEnvironmentVariable("PATH");
+            Environment.SetEnvironmentVariable("PATH", bin + ":" + path);
+            try
+            {
+                var notes = folder.Start().OrderBy(n => n.attr.x).ToList();
+                Ui.Run(() => Ui.Menu(notes[0], "付箋をメール送信(&Y)").PerformClick());
+                Assert.True(Ui.Run(() => Field(notes[1], "bLink").Visible));
+                Ui.Run(() => ((Button)Field(notes[1], "bLink")).PerformClick());
+                for (int i = 0; i < 50 && (!File.Exists(log) || File.ReadAllLines(log).Length < 2); i++) System.Threading.Thread.Sleep(100);
+                Assert.Equal(new[] { Path.Combine(bin, mailto), Path.Combine(folder.Dir, "l.NDL") }, File.ReadAllLines(log));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PATH", path);
+            }
+        }
+    }
 }

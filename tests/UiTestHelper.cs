@@ -147,11 +147,13 @@ public static class Ui
         }
     }
 
-    public static void Xdotool(string args)
+    public static string Xdotool(string args)
     {
-        using (var p = Process.Start(new ProcessStartInfo("xdotool", args) { UseShellExecute = false }))
+        using (var p = Process.Start(new ProcessStartInfo("xdotool", args) { UseShellExecute = false, RedirectStandardOutput = true }))
         {
+            string output = p.StandardOutput.ReadToEnd();
             p.WaitForExit();
+            return output;
         }
     }
 }
