@@ -14,6 +14,7 @@ using CFusen;
 public static class Ui
 {
     static readonly Control marshal;
+    public static readonly List<Exception> Errors = new List<Exception>();
 
     public static readonly string Root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", ".."));
     public static readonly string PluginDir = Path.Combine(Root, "bin", "plugins");
@@ -24,6 +25,9 @@ public static class Ui
         Control c = null;
         var t = new Thread(() =>
         {
+            // A paint that fails inside Mono (libgdiplus) must not end the test's message loop.
+            Application.SetUnhandledExceptionMode(UnhandledExceptionMode.CatchException);
+            Application.ThreadException += (s, e) => Errors.Add(e.Exception);
             c = new Form { FormBorderStyle = FormBorderStyle.None, StartPosition = FormStartPosition.Manual, Bounds = new System.Drawing.Rectangle(0, 0, 20, 20), ShowInTaskbar = false };
             c.Show();
             ready.Set();

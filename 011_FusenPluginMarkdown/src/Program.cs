@@ -118,14 +118,12 @@ namespace FusenPlugin_Markdown
             wc = new System.Net.WebClient();
 
 
-            // The region joins a 2000x2000 square with a 15-pixel strip across its top. Together
+            // The region is a 2000x2000 square less the 15-pixel strip across its top. Together
             // with the 15-pixel top padding below, this shapes the clipping of both the browser
-            // and its parent panel.
-            System.Drawing.Drawing2D.GraphicsPath destinationPath = new System.Drawing.Drawing2D.GraphicsPath();
-            destinationPath.AddRectangle(new Rectangle(0, 0, 2000, 2000));
-            destinationPath.AddRectangle(new Rectangle(0, 0, 2000, 15));
-            webBrowser1.Region = new Region(destinationPath);
-            parent.Region = new Region(destinationPath);
+            // and its parent panel. It is a plain rectangle, not a path, which libgdiplus cannot
+            // clip with at this size.
+            webBrowser1.Region = new Region(new Rectangle(0, 15, 2000, 1985));
+            parent.Region = new Region(new Rectangle(0, 15, 2000, 1985));
             parent.Padding = new Padding(0, 15, 0, 0);
         }
 

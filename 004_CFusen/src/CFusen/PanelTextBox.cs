@@ -69,6 +69,7 @@ namespace CFusen
         // WM_NCLBUTTONDBLCLK) も、移動・サイズ変更のループ (WM_ENTERSIZEMOVE, WM_MOVING, WM_SIZING,
         // WM_EXITSIZEMOVE) も作らず、マウスの操作を付箋本体へそのまま渡す。そこで付箋の当たり判定
         // (MyHitTest) で枠か本文かを決め、同じメッセージを付箋の WndProc に渡す。
+        private const int WM_EXITSIZEMOVE = 0x0232;
         private int nHit;
         private Point ptDrag;
         private Rectangle rDrag;
@@ -82,6 +83,8 @@ namespace CFusen
                 Parent.MouseMove += Fusen_MouseMove;
                 Parent.MouseUp += Fusen_MouseUp;
                 Parent.MouseDoubleClick += Fusen_MouseDoubleClick;
+                // Mono は表示する途中で付箋が動いた (Move) ことにするので、表示し終えたら移動の終わりを伝える。
+                ((Form)Parent).Shown += (s, e) => SendToFusen(WM_EXITSIZEMOVE, 0, IntPtr.Zero);
             }
         }
 
@@ -157,7 +160,7 @@ namespace CFusen
             if (nHit != 0)
             {
                 nHit = 0;
-                SendToFusen(0x0232 /*WM_EXITSIZEMOVE*/, 0, IntPtr.Zero);
+                SendToFusen(WM_EXITSIZEMOVE, 0, IntPtr.Zero);
             }
         }
 
