@@ -391,7 +391,7 @@ public class NoteJobsTest
             Ui.Run(() => notes[2].Move += (s, e) => moves++);
             var item = Ui.OpenList(notes[0])[2];
             Ui.Run(() => item.PerformClick());
-            Ui.Xdotool("key Escape");
+            Ui.Xdotool("mousemove 10 10 click 1");
             Assert.True(moves > 10);
             Assert.Equal(p, Ui.Run(() => notes[2].Location));
             Assert.True(Ui.Run(() => notes[2].Visible));

@@ -128,7 +128,8 @@ public static class Ui
     {
         var items = OpenList(f, key);
         string[] titles = Run(() => items.Select(i => i.Text + (i.Image != null ? "*" : "")).ToArray());
-        Xdotool("key Escape");
+        // Clicking outside the menu closes it, as for a user.
+        Xdotool("mousemove 10 10 click 1");
         Pump();
         return titles;
     }
@@ -138,11 +139,14 @@ public static class Ui
         return Run(() => __Config.fusenlist2.Select(o => (frmPostIt)o.fusen).ToList());
     }
 
-    /// <summary>Holds a key down on the X display (xdotool) while the action runs.</summary>
+    /// <summary>
+    /// Holds a key down on the X display (xdotool) while the action runs. The key goes to the
+    /// helper window, so Mono sees it whichever window had the focus before.
+    /// </summary>
     public static void WithKey(string key, Action a)
     {
-        Xdotool("keydown " + key);
-        try { Pump(200); a(); }
+        Xdotool(string.Format("windowfocus {0} keydown {1}", Run(() => marshal.Handle), key));
+        try { Pump(200); a(); Pump(300); }
         finally
         {
             // The key is let go over the helper window, so Mono sees it even when the note closed.
