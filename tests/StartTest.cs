@@ -103,4 +103,25 @@ public class StartTest
             Assert.Equal(new[] { "うめ", "あんず", "いちご" }, Ui.ListTitles(f));
         }
     }
+
+    [Fact]
+    public void HotKeyAを設定するとそのホットキーで全部の付箋が前に出る()
+    {
+        using (var folder = new NoteFolder(c => c.HotKeyA = (uint)(Keys.Control | Keys.F)))
+        {
+            folder.Write("1", Attr(0, 100, Color.White), "一");
+            folder.Write("2", Attr(0, 400, Color.White), "二");
+            var notes = folder.Start();
+            Ui.Run(() => notes.ForEach(n => n.Hide()));
+
+            // The stand-in's RegisterHotKey never delivers WM_HOTKEY, so the test hands the hot
+            // key window the message Windows would send for the registered id.
+            var hotKey = Reflect.Get(typeof(Program).GetField("hotKey", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null), "form");
+            ushort id = (ushort)Reflect.Get(hotKey, "id");
+            Assert.NotEqual(0, id);
+            Ui.Run(() => typeof(Control).GetMethod("WndProc", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(hotKey, new object[] { Message.Create(((Form)hotKey).Handle, 0x0312, (System.IntPtr)id, System.IntPtr.Zero) }));
+            Assert.True(notes.All(n => Ui.Run(() => n.Visible)));
+        }
+    }
 }
