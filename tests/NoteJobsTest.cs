@@ -167,7 +167,7 @@ public class NoteJobsTest
         using (var folder = new NoteFolder())
         {
             var f = StartOne(folder, "フォント");
-            var font = new Font(FontFamily.GenericSerif, 14, FontStyle.Italic);
+            var font = new Font("DejaVu Serif", 14, FontStyle.Italic);
             Ui.Run(() =>
             {
                 Ui.AnswerCommon<FontDialog>(d => { d.Font = font; d.Color = Color.Blue; });
