@@ -4,7 +4,6 @@ namespace CFusen
     using System.Collections.Generic;
     using System.Drawing;
     using System.IO;
-    using System.Linq;
     using System.Reflection;
     using System.Windows.Forms;
     using System.Xml.Serialization;
