@@ -195,6 +195,26 @@ public class PluginsTest
     }
 
     [Fact]
+    public void Markdownの付箋があっても背景色のダイアログが開いて答えられ_保存できる()
+    {
+        using (var folder = new NoteFolder())
+        {
+            folder.Write("md", Attr(105, 100), "# 見出し");
+            folder.Write("text", Attr(0, 500), "文字");
+            var notes = folder.Start().OrderBy(n => n.attr.x).ToList();
+            Ui.Run(() => notes.ForEach(n => n.Refresh()));
+            Ui.Pump();
+            Ui.Run(() =>
+            {
+                Ui.AnswerCommon<ColorDialog>(d => d.Color = Color.FromArgb(0xCC, 0xFF, 0xFF));
+                Ui.Menu(notes[1], "背景色(&B)").PerformClick();
+            });
+            Ui.Pump();
+            Assert.Equal(Color.FromArgb(0xCC, 0xFF, 0xFF).ToArgb(), new CFusenAttr(File.ReadAllLines(notes[1].strFile)[0].TrimStart('\uFEFF')).bkColor.ToArgb());
+        }
+    }
+
+    [Fact]
     public void PC情報は四本の棒を描き_Intervalごとに描き直す()
     {
         using (var folder = new NoteFolder())

@@ -65,6 +65,32 @@ namespace CFusen
             base.OnBackColorChanged(e);
         }
 
+        // Region を持つパネルの背景を描くとき、Mono は親 (付箋) の OnPaintBackground と OnPaint もこのパネルに描く。
+        // 付箋の Paint はパネルが無効 (ダイアログを開いている間など) だと UserControlTextBox.Refresh() を呼ぶので、
+        // 描いている途中のパネルをまた描くことになり、スタックがあふれるまで繰り返す。描いている間の Refresh は飛ばす。
+        private bool bPaintingBackground;
+
+        protected override void OnPaintBackground(PaintEventArgs e)
+        {
+            bPaintingBackground = true;
+            try
+            {
+                base.OnPaintBackground(e);
+            }
+            finally
+            {
+                bPaintingBackground = false;
+            }
+        }
+
+        public override void Refresh()
+        {
+            if (!bPaintingBackground)
+            {
+                base.Refresh();
+            }
+        }
+
         // Mono は枠のない付箋の本文で、Windows が送る非クライアント領域のメッセージ (WM_NCLBUTTONDOWN,
         // WM_NCLBUTTONDBLCLK) も、移動・サイズ変更のループ (WM_ENTERSIZEMOVE, WM_MOVING, WM_SIZING,
         // WM_EXITSIZEMOVE) も作らず、マウスの操作を付箋本体へそのまま渡す。そこで付箋の当たり判定
