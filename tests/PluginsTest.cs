@@ -119,6 +119,28 @@ public class PluginsTest
     }
 
     [Fact]
+    public void 計算機の付箋をダブルクリックすると打った文字が見え_保存ボタンの後に計算できる()
+    {
+        using (var folder = new NoteFolder())
+        {
+            var f = StartOne(folder, 30, "");
+            Ui.Xdotool(string.Format("mousemove {0} {1} click --repeat 2 --delay 80 1", f.Left + 100, f.Top + 80));
+            Ui.Pump();
+            Ui.Xdotool(string.Format("windowfocus {0} type --delay 50 1+2*3", Ui.Run(() => f.Handle)));
+            Ui.Xdotool("key Return type --delay 50 10/4");
+            Ui.Pump();
+            Assert.True(Ui.Run(() => f.UserControlTextBox.Visible && f.UserControlTextBox.EditVisible));
+            Assert.Equal(new[] { "1+2*3", "10/4" }, Ui.Run(() => f.UserControlTextBox.Lines));
+
+            Point save = Ui.Run(() => ((Control)Reflect.Get(f, "bSave")).PointToScreen(new Point(2, 8)));
+            Ui.Xdotool(string.Format("mousemove {0} {1} click 1", save.X, save.Y));
+            Ui.Pump();
+            Ui.Run(() => ((Button)Find(f, "計算")).PerformClick());
+            Assert.Equal("結果:9.5", Ui.Run(() => f.Controls.OfType<StatusStrip>().Single().Items[0].Text));
+        }
+    }
+
+    [Fact]
     public void カレンダーは祝日と振替休日を判定し_今月を赤い休日と黄色の今日の枠で描く()
     {
         using (var folder = new NoteFolder())

@@ -135,7 +135,8 @@ namespace CFusen
 
         private void Fusen_MouseDown(object sender, MouseEventArgs e)
         {
-            if (e.Button != MouseButtons.Left)
+            // ダブルクリックの二回目の押下は、Windows では WM_NCLBUTTONDBLCLK だけになり移動を始めない。
+            if (e.Button != MouseButtons.Left || e.Clicks > 1)
             {
                 return;
             }

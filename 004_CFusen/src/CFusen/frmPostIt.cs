@@ -2269,6 +2269,11 @@ namespace CFusen
         }
         private void panelTextBox1_Paint(object sender, PaintEventArgs e)
         {
+            // In edit mode (the save button is shown) the plugin does not draw on the panel either.
+            if (this.bSave.Visible)
+            {
+                return;
+            }
             plugin_Paint(e.Graphics, false);
             return;
         }
