@@ -72,7 +72,8 @@ public class StubsTest
     [Fact]
     public void フォルダーを開くは付箋のファイルを添えてファイルマネージャーの代役を呼ぶ()
     {
-        using (var folder = new NoteFolder())
+        // The notes folder ends in a backslash, as GlobalConfig's default (@"fusen\") does.
+        using (var folder = new NoteFolder(c => c.strDir = c.strDir.TrimEnd('/') + "\\"))
         {
             string log = Path.Combine(folder.Home, "EXPLORER.log");
             Environment.SetEnvironmentVariable("EXPLORER_LOG", log);
