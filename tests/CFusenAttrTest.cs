@@ -40,5 +40,12 @@ public class CFusenAttrTest
         Assert.Equal(a.AFont.Size, b.AFont.Size);
         Assert.Equal(FontStyle.Bold, b.AFont.Style);
         Assert.Equal(a.ToString(), b.ToString());
+
+        // Italic plus strikeout is style 10, which still takes one character of the line.
+        a.AFont = new Font(a.AFont.FontFamily, a.RealFontSize(12), FontStyle.Italic | FontStyle.Strikeout);
+        b = new CFusenAttr(a.ToString());
+        Assert.Equal(FontStyle.Italic | FontStyle.Strikeout, b.AFont.Style);
+        Assert.Equal(a.AFont.Size, b.AFont.Size);
+        Assert.Equal(a.AFont.Name, b.AFont.Name);
     }
 }

@@ -473,9 +473,9 @@ public class NoteJobsTest
             var f = notes[0];
 
             Keys(notes[1], "Right");
-            Assert.Equal("1", Ui.Run(() => notes[1].txt));
+            Assert.Equal("1,100", Ui.Run(() => notes[1].txt));
             Keys(notes[1], "Left Left");
-            Assert.Equal("-1", Ui.Run(() => notes[1].txt));
+            Assert.Equal("-1,100", Ui.Run(() => notes[1].txt));
 
             Keys(f, "Up");
             Assert.Equal(FormWindowState.Maximized, Ui.Run(() => f.WindowState));

@@ -187,7 +187,7 @@ public class PluginsTest
     }
 
     [Fact]
-    public void 電光掲示板は空なら案内の文字を点の文字で描き_Scrollでタイマーごとに動く()
+    public void 電光掲示板は空なら案内の文字を点の文字で描き_Scrollでタイマーごとに動き_閉じると止まる()
     {
         using (var folder = new NoteFolder())
         {
@@ -198,6 +198,10 @@ public class PluginsTest
             Ui.Run(() => f.plugin.GetType().GetMethod("Scroll").Invoke(f.plugin, new object[] { 0, 100, 0, 0, 1, 0, 20, true }));
             Ui.Pump(500);
             Assert.True((int)Reflect.Get(f.plugin, "posx") > 3);
+
+            var timer = (System.Timers.Timer)Reflect.Get(f.plugin, "SystemTimer");
+            Ui.Run(() => f.Close());
+            Assert.False(timer.Enabled);
         }
     }
 

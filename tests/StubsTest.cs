@@ -42,6 +42,17 @@ public class StubsTest
             Assert.False(f.bLock);
             Assert.Equal(0u, GetWindowLong(h, -20) & 0x20u);
         }
+        // A note made transparent with Alt+wheel is locked as transparent, whatever its file held.
+        using (var folder = new NoteFolder())
+        {
+            var f = StartOne(folder, 0, "ホイール", 100);
+            IntPtr h = Ui.Run(() => f.Handle);
+            Ui.Xdotool(string.Format("mousemove {0} {1}", f.Left + 100, f.Top + 80));
+            Ui.WithKey("alt", () => Ui.Xdotool("click 5"));
+            Assert.True(Ui.Run(() => f.Opacity) < 1.0);
+            Ui.Run(() => Ui.Menu(f, "位置を固定").PerformClick());
+            Assert.Equal(0x20u, GetWindowLong(h, -20) & 0x20u);
+        }
     }
 
     [Fact]

@@ -74,6 +74,10 @@ public class HotKey : IDisposable
             {
                 this.id = id;
             }
+            else
+            {
+                GlobalDeleteAtom(id);
+            }
         }
 
         protected override void WndProc(ref Message m)

@@ -35,6 +35,6 @@ public class OneFusen : IComparable
 
     public override int GetHashCode()
     {
-        return base.GetHashCode();
+        return this.Handle.GetHashCode();
     }
 }

@@ -567,6 +567,7 @@ namespace CFusenPlugin
 		{
 			Font xf = new Font("ＭＳ ゴシック", (float)1);
 			SizeF size = g.MeasureString(s, xf);
+			xf.Dispose();
 			int w1 = (int)((float)w / size.Width);
 			int h1 = (int)((float)h / size.Height);
 			if (w1 < h1)
@@ -722,6 +723,7 @@ public void draw(IntPtr Handle, ref FormWindowState sts, Graphics g, Font f, Col
 				}
 
 				x = ((int)(i - 1)) * w1;
+				blh.Dispose();
 				blh = new SolidBrush(iro3);
 				// 曜日を書き込む
 				g.DrawString(youbi[i], fn, blh, lft_ofs + x, top_ofs);
@@ -755,6 +757,7 @@ public void draw(IntPtr Handle, ref FormWindowState sts, Graphics g, Font f, Col
 				// leftmost column.
 				x = ((int)d3.DayOfWeek) * w1;
 
+				blh.Dispose();
 				blh = new SolidBrush(iro3);
 				// 日にちを書き込む
 				g.DrawString(i.ToString().PadLeft(2), fn, blh, lft_ofs + x, top_ofs);
@@ -775,6 +778,7 @@ public void draw(IntPtr Handle, ref FormWindowState sts, Graphics g, Font f, Col
 							r.Y = r.Y - TextHeight(g, f, str_day) / 3;
 						}
 						g.DrawRectangle(pen, r);
+						pen.Dispose();
 					}
 				}
 				// A new row starts after each Saturday, so weeks run Sunday to Saturday.
@@ -785,6 +789,7 @@ public void draw(IntPtr Handle, ref FormWindowState sts, Graphics g, Font f, Col
 
 			}
 			sformat.Dispose();
+			blh.Dispose();
 			if (fn != null)
 			{
 				fn.Dispose();
@@ -813,25 +818,29 @@ public void draw(IntPtr Handle, ref FormWindowState sts, Graphics g, Font f, Col
 
 
 		/// <summary>
-		/// Moves the shown month back by one; non-numeric text counts as 0 and becomes -1.
+		/// Moves the shown month back by one and keeps the scale after the comma; a non-numeric
+		/// offset counts as 0 and becomes -1.
 		/// </summary>
 		public void left(ref string txt)
 		{
 			int i;
-			int.TryParse(txt,out i);
+			int k = txt.IndexOf(',');
+			int.TryParse(k < 0 ? txt : txt.Substring(0, k), out i);
 			i--;
-			txt = i.ToString();
+			txt = i.ToString() + (k < 0 ? "" : txt.Substring(k));
 		}
 
 		/// <summary>
-		/// Moves the shown month forward by one; non-numeric text counts as 0 and becomes 1.
+		/// Moves the shown month forward by one and keeps the scale after the comma; a non-numeric
+		/// offset counts as 0 and becomes 1.
 		/// </summary>
 		public void right(ref string txt)
 		{
 			int i;
-			int.TryParse(txt, out i);
+			int k = txt.IndexOf(',');
+			int.TryParse(k < 0 ? txt : txt.Substring(0, k), out i);
 			i++;
-			txt = i.ToString();
+			txt = i.ToString() + (k < 0 ? "" : txt.Substring(k));
 		}
 
 

@@ -223,13 +223,24 @@ namespace CFusenPlugin
 			Graphics bg = Graphics.FromImage(newbmp);
 
 			Rectangle r = new Rectangle(0, 0, savew, saveh);
+			Brush bk = new SolidBrush(fusen.BackColor);
 			bg.FillRectangle(
-				new SolidBrush(fusen.BackColor),
+				bk,
 				r);
+			bk.Dispose();
 
 			// The frame is built off-screen with the note's background, then copied in one
 			// DrawImage call.
-			procdraw(bg, savefont, savec, savew, saveh, 0);
+			try
+			{
+				procdraw(bg, savefont, savec, savew, saveh, 0);
+			}
+			catch
+			{
+				bg.Dispose();
+				newbmp.Dispose();
+				throw;
+			}
 
 			bg.Flush();
 			bg.Dispose();
@@ -331,12 +342,12 @@ namespace CFusenPlugin
 			float fsize = f.Size;
 			font = new System.Drawing.Font(
 				ff,
-				fz/2,
+				Math.Max(fz/2, 1),
 				f.Style);
 
 			fontTime = new System.Drawing.Font(
 				 ff,
-				fz,
+				Math.Max(fz, 1),
 				f.Style);
 
 
@@ -478,7 +489,7 @@ namespace CFusenPlugin
 			float fsize = f.Size;
 			font = new System.Drawing.Font(
 				ff,
-				fz,
+				Math.Max(fz, 1),
 				f.Style);
 
 
@@ -551,6 +562,9 @@ namespace CFusenPlugin
 		}
 		public void Dispose()
 		{
+			SystemTimer.Stop();
+			SystemTimer.Dispose();
+			fSet.Dispose();
 		}
 
 		public void left(ref string txt)

@@ -88,6 +88,8 @@ namespace FusenPlugin_Denko
         /// </summary>
         public void Dispose()
         {
+            SystemTimer.Stop();
+            SystemTimer.Dispose();
         }
 
         /// <summary>
@@ -120,9 +122,9 @@ namespace FusenPlugin_Denko
             Rectangle r = new Rectangle(0, 0, (int)stringSize.Width, (int)stringSize.Height);
 
             //バックの色でブラシを作成
-            g.FillRectangle(new System.Drawing.SolidBrush(bk), r);
+            using (var bkbrush = new System.Drawing.SolidBrush(bk)) g.FillRectangle(bkbrush, r);
             //文字を表示する
-            g.DrawString(txt, f, new System.Drawing.SolidBrush(c), 0, 0);
+            using (var txtbrush = new System.Drawing.SolidBrush(c)) g.DrawString(txt, f, txtbrush, 0, 0);
 
             g.Flush();
             g.Dispose();
@@ -199,9 +201,10 @@ namespace FusenPlugin_Denko
                 }
                 // Draws with the size saved by the last draw call, so nothing is shown correctly
                 // before draw has run once.
-                Graphics g= user.CreateGraphics();
-                ExpansionTxt(savetxt, g, savew, saveh);
-                g.Dispose();
+                using (Graphics g = user.CreateGraphics())
+                {
+                    ExpansionTxt(savetxt, g, savew, saveh);
+                }
             }
             catch
             {
@@ -240,7 +243,7 @@ namespace FusenPlugin_Denko
             //ビットマップを背景色で塗りつぶす
             gp.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.NearestNeighbor;
             Rectangle r = new Rectangle(0, 0, nw, nh);
-            gp.FillRectangle(new System.Drawing.SolidBrush(nowc), r);
+            using (var bkbrush = new System.Drawing.SolidBrush(nowc)) gp.FillRectangle(bkbrush, r);
 
             //小さい文字列を拡大する
             if (posx < 0)

@@ -242,7 +242,7 @@ namespace CFusen
             // passed is dropped.
             tDoTime = __Util.FromBiasDate(ConvertHexToInt(match.Groups[24].ToString()));
             bAlert = tDoTime < DateTime.Now ? false : match.Groups[20].ToString() == "1";
-            var fstyle = (FontStyle)ConvertDecToInt(match.Groups[25].ToString());
+            var fstyle = (FontStyle)ConvertHexToInt(match.Groups[25].ToString());
             float fsizeSaved;
             var fsizesval = ConvertDecToInt(match.Groups[26].ToString());
             // Saved font sizes below 9, including unreadable ones, are raised to 9.
@@ -257,7 +257,7 @@ namespace CFusen
         {
             // Field widths here must match the fixed widths of the pattern in Assign, or a saved
             // line will not read back.
-            const string strPFormat = "{0:D4}{1:D4}{2:D4}{3:D4}{4:X2}{5:X2}{6:X2}{7:X2}{8:X2}{9:X2}{10:X2}{11:X2}{12:X2}{13:D1}{14:D1}{15:D1}{16:X1}{17:C1}{18:X2}{19:D1}{20:D1}{21:D1}{22:D1}{23:X8}{24:D1}{25:D2}{26}";
+            const string strPFormat = "{0:D4}{1:D4}{2:D4}{3:D4}{4:X2}{5:X2}{6:X2}{7:X2}{8:X2}{9:X2}{10:X2}{11:X2}{12:X2}{13:D1}{14:D1}{15:D1}{16:X1}{17:C1}{18:X2}{19:D1}{20:D1}{21:D1}{22:D1}{23:X8}{24:X1}{25:D2}{26}";
             int tp = bTopFlag ? 1 : 0;
             int at = bAlert ? 1 : 0;
             string str = String.Format(strPFormat,

@@ -190,8 +190,8 @@ using System.Runtime.InteropServices;
 			{	// 10未満の時
 				if (f.UserControlTextBox.Lines.Length < 1)
 				{
-					// Empty text falls back to the first kind name.
-					outputStr = CFusenDefs.FUSENKIND[0];
+					// Empty text falls back to the note's kind name.
+					outputStr = CFusenDefs.FUSENKIND[f.attr.nCal];
 				}
 				else
 				{

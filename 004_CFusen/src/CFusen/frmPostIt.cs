@@ -566,18 +566,18 @@ namespace CFusen
 
             this.UserControlTextBox.Text = File.ReadAllText(strFileLoad);
             // The first line of the file is the attribute header. It is parsed here and removed
-            // from the text a few lines below.
+            // from the text just below.
             this.attr.Assign(this.UserControlTextBox.Lines[0]);
 
-            // The plugin is loaded while the header line is still in the text, so Initialize
-            // receives the header plus the body.
+            // Drops the header line. Skip(1) on an empty Lines array yields an empty array and
+            // does not throw.
+            UserControlTextBox.Lines = UserControlTextBox.Lines.Skip(1).ToArray();
+            // The plugin is loaded after the header line is gone, so Initialize receives the body
+            // only.
             if (20 <= this.attr.nCal && this.plugin == null)
             {
                 this.loadPlugIn(attr.nCal);
             }
-            // Drops the header line. Skip(1) on an empty Lines array yields an empty array and
-            // does not throw.
-            UserControlTextBox.Lines = UserControlTextBox.Lines.Skip(1).ToArray();
 
             if (40 < this.attr.Opacity && this.attr.Opacity <= 100)
             {
@@ -1172,8 +1172,8 @@ namespace CFusen
             }
             else
             {
-                // HWND_BOTTOM with SWP_HIDEWINDOW sends every note to the back and also hides it.
-                showFusen = f => SetWindowPos(f.Handle, 1 /*HWND_BOTTOM*/, 0, 0, 0, 0, 0x93 /*SWP_NOSIZE|SWP_NOMOVE|SWP_NOACTIVATE|SWP_HIDEWINDOW*/);
+                // HWND_BOTTOM sends every note to the back and leaves it shown.
+                showFusen = f => SetWindowPos(f.Handle, 1 /*HWND_BOTTOM*/, 0, 0, 0, 0, 0x13 /*SWP_NOSIZE|SWP_NOMOVE|SWP_NOACTIVATE*/);
             }
             procAllFusen2(showFusen);
         }
@@ -1969,7 +1969,7 @@ namespace CFusen
             attr2form();
             // A locked, partly transparent note becomes click-through (WS_EX_TRANSPARENT) and
             // topmost. Unlocking clears only the click-through bit and leaves TopMost as it is.
-            if (bLock == true && this.attr.Opacity < 100)
+            if (bLock == true && this.Opacity < 1)
             {
                 uint windowData = GetWindowLong(Handle, -20 /*GWL_EXSTYLE*/);
                 SetWindowLong(Handle, -20 /*GWL_EXSTYLE*/, (windowData | 0x20u /*WS_EX_TRANSPARENT*/));
@@ -2060,6 +2060,7 @@ namespace CFusen
 
                 SaveFusenFile();
             }
+            f.Dispose();
         }
         #endregion
 
