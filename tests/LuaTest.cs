@@ -82,6 +82,7 @@ public class LuaTest
             folder.Write("lua", Attr(100, 300), string.Join("\r\n",
                 "local gdi = f_Gdi()",
                 "local g = f_Graphics()",
+                "f_SetBackColor(gdi:Color(0, 128, 255))",
                 "g:Clear(gdi:Color(255, 255, 255))",
                 "g:FillRectangle(gdi:Brush(gdi:Color(255, 0, 0)), 0, 0, 20, 20)",
                 "g:DrawEllipse(gdi:Pen(gdi:Color(0, 0, 255), 2), 30, 0, 20, 20)",
@@ -94,7 +95,16 @@ public class LuaTest
             folder.Write("other", Attr(500, 260, 0), "買い物メモ\r\n牛乳");
             var notes = folder.Start();
             var f = notes.Single(n => n.FusenName == "lua");
+            // The script runs on the worker thread; the note's control is changed on its own.
+            int changedOn = 0;
+            Ui.Run(() =>
+            {
+                f.UserControlTextBox.BackColor = Color.White;
+                f.UserControlTextBox.BackColorChanged += (s, e) => changedOn = System.Threading.Thread.CurrentThread.ManagedThreadId;
+            });
             Assert.Equal("lua|other|1|1|nil|true|ef", Result(f));
+            Assert.Equal(Color.FromArgb(0, 128, 255).ToArgb(), Ui.Run(() => f.UserControlTextBox.BackColor).ToArgb());
+            Assert.Equal(Ui.Run(() => System.Threading.Thread.CurrentThread.ManagedThreadId), changedOn);
         }
     }
 

@@ -260,7 +260,7 @@ public class PluginsTest
     }
 
     [Fact]
-    public void ストップウォッチは開始_停止とリセットで時間を計る()
+    public void ストップウォッチは開始_停止とリセットで時間を計り_閉じるとタイマーが止まる()
     {
         using (var folder = new NoteFolder())
         {
@@ -278,6 +278,10 @@ public class PluginsTest
             Assert.Equal(t, sw.Elapsed);
             Ui.Run(() => ((Button)Find(f, "リセット")).PerformClick());
             Assert.Equal(TimeSpan.Zero, sw.Elapsed);
+
+            var timer = (System.Timers.Timer)Reflect.Get(f.plugin, "SystemTimer");
+            Ui.Run(() => f.Close());
+            Assert.False(timer.Enabled);
         }
     }
 

@@ -80,16 +80,16 @@ namespace FusenPlugin_Graphics
             )
         {
             // The caption goes at the top-left corner, above the rings at y = 30.
-            g.DrawString("DrawArc", f, new SolidBrush(c), 0, 0);
+            using (Brush b = new SolidBrush(c)) g.DrawString("DrawArc", f, b, 0, 0);
 
             // Rings are 50 px circles spaced 55 px apart; the lower row sits 30 px down and
             // shifted 28 px right, between the upper rings.
-            g.DrawArc(new Pen(Color.Blue, 2), 10, 30, 50, 50, 0, 360);
-            g.DrawArc(new Pen(Color.Black, 2), 65, 30, 50, 50, 0, 360);
-            g.DrawArc(new Pen(Color.Red, 2), 120, 30, 50, 50, 0, 360);
+            using (Pen p = new Pen(Color.Blue, 2)) g.DrawArc(p, 10, 30, 50, 50, 0, 360);
+            using (Pen p = new Pen(Color.Black, 2)) g.DrawArc(p, 65, 30, 50, 50, 0, 360);
+            using (Pen p = new Pen(Color.Red, 2)) g.DrawArc(p, 120, 30, 50, 50, 0, 360);
 
-            g.DrawArc(new Pen(Color.Yellow, 2), 38, 60, 50, 50, 0, 360);
-            g.DrawArc(new Pen(Color.Green, 2), 93, 60, 50, 50, 0, 360);
+            using (Pen p = new Pen(Color.Yellow, 2)) g.DrawArc(p, 38, 60, 50, 50, 0, 360);
+            using (Pen p = new Pen(Color.Green, 2)) g.DrawArc(p, 93, 60, 50, 50, 0, 360);
         }
 
         //コントローラーボタン1のイベント処理

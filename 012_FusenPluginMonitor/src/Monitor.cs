@@ -142,8 +142,10 @@ namespace FusenPlugin_Monitor
 			// RawValue is bytes; dividing by 1024 truncates to whole KB, e.g. 5,000,000 bytes
 			// shows as 4,882.
 			txt += string.Format("\r\nプライベート(KB)     {0:###,###,##0}", pc.RawValue / 1024);
+			pc.Dispose();
 			pc = new PerformanceCounter("Process", "Working Set", processName);
 			txt += string.Format("\r\nワーキングセット(KB) {0:###,###,##0}", pc.RawValue / 1024);
+			pc.Dispose();
 			// Kernel handle count, separate from the GDI and USER counts below.
 			txt += string.Format("\r\nHandle   count: {0}", Process.GetCurrentProcess().HandleCount);
 			txt += string.Format("\r\nGDI  obj count: {0}", GetGDIObjects());

@@ -28,7 +28,7 @@ namespace CFusenPlugin
             PerformanceCounterCategory pcgGetCounter = new PerformanceCounterCategory("Network Interface");
             sInterfaceNames = pcgGetCounter.GetInstanceNames();
             // すべてのネットワークインターフェース情報を、ネットワークカウンタークラスに登録
-            for (int i = 0; i < aNWI.Count() - 1; i++)
+            for (int i = 0; i < aNWI.Count(); i++)
             {
                 // カウンター取得可能なネットワークのみ取得
                 if (aNWI[i].OperationalStatus == OperationalStatus.Up)
@@ -217,12 +217,12 @@ namespace CFusenPlugin
             // Before Initialize every counter is null, and the early return above stops draw from
             // using them.
             int icpu = (int)pcCpu.NextValue();
+            GlobalMemoryStatusEx(ms);
             int imem = (int)ms.dwMemoryLoad;
             // "% Free Space" is the free percentage of C:, so a fuller drive gives a shorter green
             // bar.
             int idsk = (int)pcDsk.NextValue();
             int inet = (int)pcNet.NextValue();
-            GlobalMemoryStatusEx(ms);
 
             // プログレスバー描画
             Rectangle rect = new Rectangle(0, 0, w,h);
@@ -276,7 +276,7 @@ namespace CFusenPlugin
                 rect = new Rectangle(0, 2, w, itop / 2);
                 g.DrawString(string.Format("CPU使用率({0}%)", icpu), f, b, rect);
                 rect = new Rectangle(0, itop + 2, w, itop / 2);
-                g.DrawString(string.Format("利用可能メモリ({0}%)", imem), f, b, rect);
+                g.DrawString(string.Format("メモリ使用率({0}%)", imem), f, b, rect);
                 rect = new Rectangle(0, 2 * (itop + 2), w, itop / 2);
                 g.DrawString(string.Format("Cドライブ空き容量({0}%)", idsk), f, b, rect);
                 rect = new Rectangle(0, 3 * (itop + 2), w, itop / 2);

@@ -176,7 +176,7 @@ namespace CFusenPlugin
             else
             {
                 string def = "(スクリーンセーバープラグイン)\n右クリック⇒スクリーンセーバーの設定\nからスクリーンセーバーを選択してください。\nscrファイルをドロップしても指定可能です。";
-                g.DrawString(def, f, new SolidBrush(c), new Point(0, 0));
+                using (Brush b = new SolidBrush(c)) g.DrawString(def, f, b, new Point(0, 0));
                 return;
             }
 

@@ -68,6 +68,7 @@ namespace CFusenPlugin
             // Blocks the dialog until the settings window closes, so the user cannot change the
             // selection meanwhile.
             p.WaitForExit();
+            p.Dispose();
         }
 
         private void listBox1_SelectedIndexChanged(object sender, EventArgs e)

@@ -77,6 +77,10 @@ namespace FusenPlugin_StopWatch
 
 		public void Dispose()
 		{
+			this.SystemTimer.Stop();
+			this.SystemTimer.Dispose();
+			this.btnSartStop.Dispose();
+			this.btnReset.Dispose();
 		}
 
 		public void draw(IntPtr Handle, ref FormWindowState sts, Graphics g, Font f, Color c, int nPluginId, int w, int h, int fw, string fusenname, ref string txt)
@@ -103,6 +107,7 @@ namespace FusenPlugin_StopWatch
 			{
 				Graphics g2 = fusen.CreateGraphics();
 				this.draw_digital(g2, this.savefont, this.savec, this.savew, this.saveh, this.savefw);
+				g2.Dispose();
 			}
 		}
 
@@ -126,6 +131,7 @@ namespace FusenPlugin_StopWatch
 			{
 				Graphics g = fusen.CreateGraphics();
 				this.draw_digital(g, this.savefont, this.savec, this.savew, this.saveh, this.savefw);
+				g.Dispose();
 			}
 			catch
 			{
@@ -191,6 +197,7 @@ namespace FusenPlugin_StopWatch
 
 			Graphics g2 = fusen.CreateGraphics();
 			this.draw_digital(g2, this.savefont, this.savec, this.savew, this.saveh, this.savefw);
+			g2.Dispose();
 		}
 
 		public IFusenPlugin Clone()

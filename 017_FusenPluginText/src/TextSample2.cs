@@ -77,8 +77,8 @@ namespace FusenPlugin_Text
             // Font f（フォント, txtを除く全テキスト引数共通）
             // Color c（文字色, 背景色）を
             // 任意のものに変更し DrawStringメソッドなどで描画
-            g.DrawString(
-                "テキスト表示のサンプル②", f, new SolidBrush(c), 0, 0);
+            using (Brush b = new SolidBrush(c)) g.DrawString(
+                "テキスト表示のサンプル②", f, b, 0, 0);
         }
 
         // Initializeメソッド指定のボタン操作で開くフォームを閉じる

@@ -81,9 +81,10 @@ namespace FusenPlugin_LuaScript
             worker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(OnCompleted);
 
             currentContext = BufferedGraphicsManager.Current;
-            myBuffer = currentContext.Allocate(parent.CreateGraphics(), parent.DisplayRectangle);
+            parentGraphics = parent.CreateGraphics();
+            myBuffer = currentContext.Allocate(parentGraphics, parent.DisplayRectangle);
             _g = myBuffer.Graphics;
-            _g.FillRectangle(new SolidBrush(c.BackColor), 0, 0, c.Width, c.Height);
+            using (Brush b = new SolidBrush(c.BackColor)) { _g.FillRectangle(b, 0, 0, c.Width, c.Height); }
 
             parentrectangle = parent.DisplayRectangle;
 		}
@@ -91,6 +92,7 @@ namespace FusenPlugin_LuaScript
         private BackgroundWorker worker;
         private BufferedGraphicsContext currentContext;
         private BufferedGraphics myBuffer;
+        private Graphics parentGraphics;
 
         private void OnDoWork(object sendar, DoWorkEventArgs e)
         {
@@ -101,8 +103,12 @@ namespace FusenPlugin_LuaScript
                 parentrectangle = parent.DisplayRectangle;
                 // A fresh buffer is allocated on every run so that it matches the control's
                 // current size; _g is switched to it before the script starts, so drawing helpers
-                // called from the script paint into this run's buffer.
-                myBuffer = currentContext.Allocate(parent.CreateGraphics(), parent.DisplayRectangle);
+                // called from the script paint into this run's buffer. The previous run's buffer and
+                // control graphics are released first.
+                myBuffer.Dispose();
+                parentGraphics.Dispose();
+                parentGraphics = parent.CreateGraphics();
+                myBuffer = currentContext.Allocate(parentGraphics, parent.DisplayRectangle);
                 _g = myBuffer.Graphics;
                 _g.FillRectangle(b, 0, 0, parent.Width, parent.Height);
                 string txt = (string)e.Argument;
@@ -192,10 +198,11 @@ namespace FusenPlugin_LuaScript
         {
             if (parent != null)
             {
-                parent.BackColor = c;
+                // The script runs on the worker thread, so the control is changed on its own thread.
+                parent.Invoke((Action)(() => parent.BackColor = c));
                 // Paints the new colour over the current buffer at once, covering whatever was
                 // drawn earlier in this run.
-                _g.FillRectangle(new SolidBrush(c), 0, 0, parent.Width, parent.Height);
+                using (Brush b = new SolidBrush(c)) { _g.FillRectangle(b, 0, 0, parent.Width, parent.Height); }
             }
         }
 
@@ -435,6 +442,7 @@ namespace FusenPlugin_LuaScript
                 catch { }
             }
             if (myBuffer != null) { myBuffer.Dispose(); }
+            if (parentGraphics != null) { parentGraphics.Dispose(); }
 		}
 
 		public void draw(IntPtr Handle, ref FormWindowState sts, Graphics g, Font f, Color c, int nPluginId, int w, int h, int fw, string fusenname, ref string txt)
