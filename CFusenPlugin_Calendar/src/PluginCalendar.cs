@@ -435,7 +435,7 @@ namespace CFusenPlugin
 		/// Only the weekday name and colour leave through ref; the holiday name is a by-value
 		/// parameter, so the caller does not receive it.
 		/// </summary>
-		public static void youbi_horiday_set(DateTime d, ref string str_youbi, string str_horiday, ref Color iro)
+		public static void youbi_holiday_set(DateTime d, ref string str_youbi, string str_holiday, ref Color iro)
 		{
 			int month = d.Month;
 			int day = d.Day;
@@ -467,57 +467,57 @@ namespace CFusenPlugin
 					break;
 			}
 
-			str_horiday = "";
+			str_holiday = "";
 			// 春分の日
-			if (str_horiday == "")
+			if (str_holiday == "")
 			{
 				if (month == 3)
 				{
 					if (day == CalcHaru(d))
 					{
-						str_horiday ="春分の日";
+						str_holiday ="春分の日";
 					}
 				}
 			}
 			// 秋分の日
-			if (str_horiday == "")
+			if (str_holiday == "")
 			{
 				if (month == 9)
 				{
 					if (day == CalcAki(d))
 					{
-						str_horiday = "秋分の日";
+						str_holiday = "秋分の日";
 					}
 				}
 			}
 			//******************************
 			// 固定祝日の確認
-			if (str_horiday == "")
+			if (str_holiday == "")
 			{
-				str_horiday = IsFix_holiday(d);
+				str_holiday = IsFix_holiday(d);
 			}
 			//******************************
 			// ハッピーマンデー
-			if (str_horiday == "")
+			if (str_holiday == "")
 			{
-				str_horiday = IsRandom_holiday(d);
+				str_holiday = IsRandom_holiday(d);
 			}
 			//******************************
 			// 国民の休日
-			if (str_horiday == "")
+			if (str_holiday == "")
 			{
-				str_horiday = IsFix_sando(d);
+				str_holiday = IsFix_sando(d);
 			}
 			//******************************
 			// 振替休日  ： 祝日が日曜日の場合、次の日以降で最初に休みでない日が振替休日
 			// 振替休日２： 祝日が水曜日の場合、その日までさかのぼった部分において、３日以上連続で祝日でない日が連続するとき、最初にある祝日でない日振替休日
 			// 振替休日３： 祝日が火曜日で休日、その前の月曜日の場合
 			// 振替休日４： 祝日が月曜日で休日の場合
-			if (str_horiday == "")
+			if (str_holiday == "")
 			{
-				str_horiday = IsFurikae(d);
+				str_holiday = IsFurikae(d);
 			}
-			if (str_horiday != "")
+			if (str_holiday != "")
 			{
 				iro = ColorTranslator.FromHtml("#EC0000");
 			}
@@ -647,8 +647,8 @@ public void draw(IntPtr Handle, ref FormWindowState sts, Graphics g, Font f, Col
 			Color iro2;
 			iro2 = c;
 
-			Color iro_horiday;
-			iro_horiday = Color.FromArgb(241, 5, 5);
+			Color iro_holiday;
+			iro_holiday = Color.FromArgb(241, 5, 5);
 
 			Color iro_doyou;
 			iro_doyou = Color.FromArgb(2, 211, 2);
@@ -715,7 +715,7 @@ public void draw(IntPtr Handle, ref FormWindowState sts, Graphics g, Font f, Col
 				iro3 = iro2;
 				if (i == 1)
 				{
-					iro3 = iro_horiday;
+					iro3 = iro_holiday;
 				}
 				if (i == 7)
 				{
@@ -746,7 +746,7 @@ public void draw(IntPtr Handle, ref FormWindowState sts, Graphics g, Font f, Col
 				//*************************
 				if ((int)d3.DayOfWeek == 0 || (str_day != ""))
 				{
-					iro3 = iro_horiday;
+					iro3 = iro_holiday;
 				}
 				else if (d3.DayOfWeek == DayOfWeek.Saturday)
 				{

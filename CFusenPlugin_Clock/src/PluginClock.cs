@@ -128,10 +128,10 @@ namespace CFusenPlugin
 			strType = "D";
 
 			//初期化
-			c1 = true;
-			c2 = false;
-			c3 = true;
-			c4 = false;
+			bDate = true;
+			bEra = false;
+			bTime = true;
+			bSecond = false;
 			scale = 100;
 			nHandColor = 1;
 			// Only the first line of the note text holds settings. CR is removed so CRLF and LF
@@ -173,28 +173,28 @@ namespace CFusenPlugin
 				// off.
 				if (vals[4] == "1")
 				{
-					c4 = true;
+					bSecond = true;
 				}
 			}
 			if (vals.Count() > 3)
 			{
 				if (vals[3] == "0")
 				{
-					c3 = false;
+					bTime = false;
 				}
 			}
 			if (vals.Count() > 2)
 			{
 				if (vals[2] == "1")
 				{
-					c2 = true;
+					bEra = true;
 				}
 			}
 			if (vals.Count() > 1)
 			{
 				if (vals[1] == "0")
 				{
-					c1 = false;
+					bDate = false;
 				}
 			}
 			//Aならアナログ
@@ -327,7 +327,7 @@ namespace CFusenPlugin
 
 			//ベースのフォント倍率
 			int fz = 0;
-			if (c4)
+			if (bSecond)
 			{
 				//秒表示ありなら
 				fz = CalcFontSize(g, w, h, "24:00.00");
@@ -362,14 +362,14 @@ namespace CFusenPlugin
 			int minute = tn.Minute;
 			int sec = tn.Second;
 			int astr = TextHeight(g, font, "99");
-			if (c1)
+			if (bDate)
 			{
 				str = tn.ToString("yyyy/MM/dd");
 				g.DrawString(str, font, b, (w - TextWidth(g, font, "9999/99/99")) / 2, 0);
 				offset += astr;
 			}
 
-			if (c2)
+			if (bEra)
 			{
 				JapaneseCalendar jc = new JapaneseCalendar();
 				CultureInfo culInfo = new CultureInfo("ja-JP", false);
@@ -378,12 +378,12 @@ namespace CFusenPlugin
 				g.DrawString(str, font, b, (w - TextWidth(g, font, "(平生99年)")) / 2, offset);
 				offset += astr;
 			}
-			if (c3)
+			if (bTime)
 			{
 				int mx = TextWidth(g, font, "99");
 				int mz = TextWidth(g, font, "99:");
 				str = tn.ToString("HH");
-				if (c4)
+				if (bSecond)
 				{
 					str = tn.ToString("HH mm.ss");
 
@@ -639,10 +639,10 @@ namespace CFusenPlugin
 		}
 		private string strType;
 		private int nHandColor;
-		private bool c1;
-		private bool c2;
-		private bool c3;
-		private bool c4;
+		private bool bDate;
+		private bool bEra;
+		private bool bTime;
+		private bool bSecond;
 		public void menu(string fusenname, string txt)
 		{
 			//呼び出し元
@@ -659,10 +659,10 @@ namespace CFusenPlugin
 			{
 				fSet.rDigital.Checked = true;
 			}
-			fSet.checkBox1.Checked = c1;
-			fSet.checkBox2.Checked = c2;
-			fSet.checkBox3.Checked = c3;
-			fSet.checkBox4.Checked = c4;
+			fSet.checkBox1.Checked = bDate;
+			fSet.checkBox2.Checked = bEra;
+			fSet.checkBox3.Checked = bTime;
+			fSet.checkBox4.Checked = bSecond;
 
 			fSet.trackBar1.Value = scale;
 

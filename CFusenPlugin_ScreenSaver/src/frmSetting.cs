@@ -16,10 +16,10 @@ namespace CFusenPlugin
     {
         public string FileName;
         public string Name;
-        public ScreenSaverInfo(string s1, string s2)
+        public ScreenSaverInfo(string fileName, string name)
         {
-            FileName = s1;
-            Name = s2;
+            FileName = fileName;
+            Name = name;
         }
     }
 

@@ -22,7 +22,7 @@ namespace FusenPlugin_StopWatch
 		private Font savefont = null;
 		private int savefw = 1;
 
-   		private System.Windows.Forms.Button btnSartStop;	//start/stop ボタン
+   		private System.Windows.Forms.Button btnStartStop;	//start/stop ボタン
    		private System.Windows.Forms.Button btnReset;		//ストップウォッチのリセットボタン
 		
 		/// <summary>プラグインのID</summary>
@@ -38,15 +38,15 @@ namespace FusenPlugin_StopWatch
 			this.user = c;
 
 			//start/stop ボタン
-			this.btnSartStop = new Button();
-			this.btnSartStop.Location = new Point(10, fusen.Height - 30);
-			this.btnSartStop.Name = "buttonStartStop";
-			this.btnSartStop.Anchor = (AnchorStyles.Bottom | AnchorStyles.Right);
-			this.btnSartStop.Size = new Size(70,25);
-			this.btnSartStop.Text = "開始";
-			this.btnSartStop.ForeColor = System.Drawing.Color.Black;
-			this.btnSartStop.Click += new System.EventHandler(this.ButtonStartStop_Click);
-			this.fusen.Controls.Add(this.btnSartStop);
+			this.btnStartStop = new Button();
+			this.btnStartStop.Location = new Point(10, fusen.Height - 30);
+			this.btnStartStop.Name = "buttonStartStop";
+			this.btnStartStop.Anchor = (AnchorStyles.Bottom | AnchorStyles.Right);
+			this.btnStartStop.Size = new Size(70,25);
+			this.btnStartStop.Text = "開始";
+			this.btnStartStop.ForeColor = System.Drawing.Color.Black;
+			this.btnStartStop.Click += new System.EventHandler(this.ButtonStartStop_Click);
+			this.fusen.Controls.Add(this.btnStartStop);
 
 			//reset ボタン
 			this.btnReset = new Button();
@@ -79,7 +79,7 @@ namespace FusenPlugin_StopWatch
 		{
 			this.SystemTimer.Stop();
 			this.SystemTimer.Dispose();
-			this.btnSartStop.Dispose();
+			this.btnStartStop.Dispose();
 			this.btnReset.Dispose();
 		}
 
@@ -97,7 +97,7 @@ namespace FusenPlugin_StopWatch
 
 				// Buttons are repositioned from the note's current height so they stay at the
 				// bottom after a resize.
-				this.btnSartStop.Location = new Point(10, (fusen.Height - 30));
+				this.btnStartStop.Location = new Point(10, (fusen.Height - 30));
 				this.btnReset.Location = new Point(100, (fusen.Height - 30));
 			}
 
@@ -179,12 +179,12 @@ namespace FusenPlugin_StopWatch
 		{
 			if (this.sw.IsRunning == true)
 			{
-				this.btnSartStop.Text = "開始";
+				this.btnStartStop.Text = "開始";
 				this.sw.Stop();
 			}
 			else
 			{
-				this.btnSartStop.Text = "停止";
+				this.btnStartStop.Text = "停止";
 				this.sw.Start();
 			}
 		}

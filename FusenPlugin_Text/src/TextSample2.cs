@@ -137,7 +137,7 @@ namespace FusenPlugin_Text
         }
 
         /// <summary>
-        /// TextFusen asks the host for the note window's handle while drawing, unlike TextSample1's
+        /// TextSample2 asks the host for the note window's handle while drawing, unlike TextSample1's
         /// None.
         /// </summary>
         public UseWindowHandleType nUseWindowHandle

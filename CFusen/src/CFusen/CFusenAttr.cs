@@ -55,25 +55,25 @@ namespace CFusen
             // sizes are already computed.
             if (fRealFontSize[0] > 0.0) return;
 
-            const int horizontalDpi = 72;
+            const int pointsPerInch = 72;
             for(var i=0;i<fRealFontSize.Length;i++)
             {
                 var n = i + 1;
-                var odd = (int)(n*__Config.DpiX);
-                var even = odd + horizontalDpi;
+                var lower = (int)(n*__Config.DpiX);
+                var upper = lower + pointsPerInch;
                 // Integer division rounds the pixel count down to a multiple of 72. With DpiX 96
-                // and n = 1: odd = 96 becomes 72, giving 0.75pt; even = 168 becomes 144, giving
+                // and n = 1: lower = 96 becomes 72, giving 0.75pt; upper = 168 becomes 144, giving
                 // 1.5pt. 0.75 is nearer to 1, so it is chosen.
-                float oddpt = odd / horizontalDpi * horizontalDpi / __Config.DpiX;
-                even = even / horizontalDpi * horizontalDpi;
-                var evenpt = even / __Config.DpiX;
+                float lowerpt = lower / pointsPerInch * pointsPerInch / __Config.DpiX;
+                upper = upper / pointsPerInch * pointsPerInch;
+                var upperpt = upper / __Config.DpiX;
                 float result;
                 // The candidate nearer to the nominal size n wins. On a tie the larger one is
                 // taken.
-                if (n - oddpt < evenpt - n)
-                    result = oddpt;
+                if (n - lowerpt < upperpt - n)
+                    result = lowerpt;
                 else
-                    result = evenpt;
+                    result = upperpt;
                 fRealFontSize[i] = result;
             }
         }

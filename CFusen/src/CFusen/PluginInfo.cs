@@ -14,12 +14,12 @@ namespace CFusen
         /// Copies id and names out of the plugin when it is created; later changes on the plugin
         /// are not seen here.
         /// </summary>
-        public PluginInfo(IFusenPlugin hoge)
+        public PluginInfo(IFusenPlugin plugin)
         {
-            id = hoge.id;
-            PluginName = hoge.PluginName;
-            menuname = hoge.menuname;
-            plugin = hoge;
+            id = plugin.id;
+            PluginName = plugin.PluginName;
+            menuname = plugin.menuname;
+            this.plugin = plugin;
         }
     }
 }

@@ -120,8 +120,8 @@ using System.Runtime.InteropServices;
 		/// </summary>
 		/// <param name="f">付箋</param>
 		/// <param name="n">描画回数</param>
-		/// <param name="nIntervanl">インターバル</param>
-		public static void StandoutFusen(frmPostIt f,  int n, int nIntervanl)
+		/// <param name="nInterval">インターバル</param>
+		public static void StandoutFusen(frmPostIt f,  int n, int nInterval)
 		{
 			bool isTopMost = f.TopMost;
 			int nLeft = f.Left;
@@ -140,19 +140,19 @@ using System.Runtime.InteropServices;
 			try
 			{
 				f.bStopAlert = 1;
-				System.Threading.Thread.Sleep(nIntervanl);
+				System.Threading.Thread.Sleep(nInterval);
 				for (int i = 0; i < n; i++)
 				{
 					Application.DoEvents();
 					// The stop flag is honoured only after more than one second of shaking. For
 					// example, with an interval of 50 ms the earliest break is at i = 21.
-					if ((1000 < i * nIntervanl) && (f.bStopAlert == 2))
+					if ((1000 < i * nInterval) && (f.bStopAlert == 2))
 					{	// 1s経過してStopScrollButtonからフラグが立った場合
 						break;
 					}
 					f.Left = nLeft + rndm.Next(-5, 5);
 					f.Top = nTop + rndm.Next(-5, 5);
-					System.Threading.Thread.Sleep(nIntervanl);
+					System.Threading.Thread.Sleep(nInterval);
 				}
 			}
 			finally

@@ -1621,7 +1621,7 @@ namespace CFusen
             Marshal.FinalReleaseComObject(shellLink);
             Marshal.FinalReleaseComObject(shellObject);
         }
-        private void DelteShortCut()
+        private void DeleteShortCut()
         {
             if (File.Exists(strLink))
             {
@@ -1748,7 +1748,7 @@ namespace CFusen
                 if (e.Data.GetDataPresent(typeof(string)))
                 {
                     string s = e.Data.GetData(DataFormats.Text).ToString();
-                    f.DelteShortCut();
+                    f.DeleteShortCut();
                     f.CreateUrlShortCut(s, f.strUrl);
                     //入力欄が空なら、ドラックドロップしてきたURLを表示する。
                     if (((Control.ModifierKeys & Keys.Shift) == Keys.Shift) || isBlankFusen(f.UserControlTextBox.Text))
@@ -1790,24 +1790,24 @@ namespace CFusen
                         if (Path.GetExtension(fileList[0]).ToUpper() == ".NDL")
                         {
                             File.Copy(fileList[0], tempfile);
-                            f.DelteShortCut();   //一時ファイルに写してから既存リンクを削除し、複写する
+                            f.DeleteShortCut();   //一時ファイルに写してから既存リンクを削除し、複写する
                             File.Copy(tempfile, f.strLink);
                         }
                         else if (Path.GetExtension(fileList[0]).ToUpper() == ".LNK")
                         {
                             File.Copy(fileList[0], tempfile);
-                            f.DelteShortCut();   //一時ファイルに写してから既存リンクを削除し、複写する
+                            f.DeleteShortCut();   //一時ファイルに写してから既存リンクを削除し、複写する
                             File.Copy(tempfile, f.strWinLnk);
                         }
                         else if (Path.GetExtension(fileList[0]).ToUpper() == ".URL")
                         {
                             File.Copy(fileList[0], tempfile);
-                            f.DelteShortCut();   //一時ファイルに写してから既存リンクを削除し、複写する
+                            f.DeleteShortCut();   //一時ファイルに写してから既存リンクを削除し、複写する
                             File.Copy(tempfile, f.strUrl);
                         }
                         else
                         {
-                            f.DelteShortCut();
+                            f.DeleteShortCut();
                             f.CreateShortCut(fileList[0], f.strWinLnk);
                         }
 
@@ -1894,7 +1894,7 @@ namespace CFusen
             // block anywhere in the full text. The first match wins.
             if (File.Exists(lines[0]) || Directory.Exists(lines[0]))
             {
-                DelteShortCut();
+                DeleteShortCut();
                 CreateShortCut(lines[0], strWinLnk);
                 //入力欄が空なら、ドロップしてきたパス名のファイル名だけを表示する。
                 if (isBlankFusen(UserControlTextBox.Text) && attr.nCal < 10)
@@ -1909,7 +1909,7 @@ namespace CFusen
             else
             if (Regex.IsMatch(lines[0], "^(https?|Notes)://[-_.!~*\'()a-zA-Z0-9;/?:@&=+$,%#]+"))
             {
-                DelteShortCut();
+                DeleteShortCut();
                 CreateUrlShortCut(lines[0], strUrl);
                 //入力欄が空なら、ドロップしてきたURLを表示する。
                 if (isBlankFusen(UserControlTextBox.Text) && attr.nCal < 10)
@@ -1924,7 +1924,7 @@ namespace CFusen
             else
             if (Regex.IsMatch(s, ".*<NDL>.+</NDL>", RegexOptions.Singleline))
             {
-                DelteShortCut();
+                DeleteShortCut();
                 CreateNotesLink(s, strLink);
                 //入力欄が空なら、先頭行を表示する。
                 if (isBlankFusen(UserControlTextBox.Text) && attr.nCal < 10)

@@ -94,7 +94,7 @@ namespace FusenPlugin_LuaScript
         private BufferedGraphics myBuffer;
         private Graphics parentGraphics;
 
-        private void OnDoWork(object sendar, DoWorkEventArgs e)
+        private void OnDoWork(object sender, DoWorkEventArgs e)
         {
             if (lua == null) { return; }
             Brush b = new SolidBrush(parent.BackColor);
@@ -141,15 +141,15 @@ namespace FusenPlugin_LuaScript
             }
         }
 
-        private void OnCompleted(object sendar, RunWorkerCompletedEventArgs e)
+        private void OnCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             // Runs after OnDoWork; draws the result text over whatever the script painted, inside
             // the note size passed to the last draw call, then shows the buffer in one step.
-            string b = (string)e.Result;
+            string result = (string)e.Result;
             using (Brush br = new SolidBrush(_c))
             {
                 RectangleF r = new RectangleF(0, 0, _w, _h);
-                _g.DrawString(b, _f, br, r);
+                _g.DrawString(result, _f, br, r);
                 myBuffer.Render();
             }
         }
