@@ -15,7 +15,7 @@ public class HotKey : IDisposable
     public HotKey(uint uKey)
     {
         // The hidden form owns the registration and receives the hot key message.
-        form = new HotKeyForm((Keys)((Int32)uKey), raiseHotKeyPush);
+        form = new HotKeyForm((Keys)uKey, raiseHotKeyPush);
     }
 
     private void raiseHotKeyPush()
@@ -59,7 +59,7 @@ public class HotKey : IDisposable
             var modKey = 0u;
             // The low byte is the virtual key; the Keys modifier bits are mapped below to the flag
             // values RegisterHotKey expects.
-            var vKey = (UInt32)((Int32)key) & 0x000000FF;
+            var vKey = (UInt32)key & 0x000000FF;
             if ((key & Keys.Shift) == Keys.Shift) modKey |= 0x0004u;
             if ((key & Keys.Control) == Keys.Control) modKey |= 0x0002u;
             if ((key & Keys.Alt) == Keys.Alt) modKey |= 0x0001u;

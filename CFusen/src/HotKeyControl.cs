@@ -5,8 +5,8 @@ using System.Windows.Forms;
 
 public static class HotKeyDefs
 {
-    public static readonly Int32 HKM_SETHOTKEY = (Int32)(0x0400 + 1);
-    public static readonly Int32 HKM_GETHOTKEY = (Int32)(0x0400 + 2);
+    public static readonly Int32 HKM_SETHOTKEY = 0x0400 + 1;
+    public static readonly Int32 HKM_GETHOTKEY = 0x0400 + 2;
 }
 
 /// <summary>
@@ -58,13 +58,12 @@ public class HotKeyControl : UserControl
         }
         set
         {
-            UInt32 n = value;
             // Only the low byte of the key survives; other bits outside the three modifier flags
             // are dropped.
-            UInt32 key = n & 0x00FF;
-            if ((n & 0x00010000u) == 0x00010000u) key |= 0x0100;
-            if ((n & 0x00020000u) == 0x00020000u) key |= 0x0200;
-            if ((n & 0x00040000u) == 0x00040000u) key |= 0x0400;
+            UInt32 key = value & 0x00FF;
+            if ((value & 0x00010000u) == 0x00010000u) key |= 0x0100;
+            if ((value & 0x00020000u) == 0x00020000u) key |= 0x0200;
+            if ((value & 0x00040000u) == 0x00040000u) key |= 0x0400;
             HotKeyControl.SendMessage(Handle, (uint)HotKeyDefs.HKM_SETHOTKEY, (Int32)key, 0);
         }
     }

@@ -565,11 +565,11 @@ namespace CFusenPlugin
 		/// </summary>
 		private int CalcFontSize(Graphics g,int w, int h, string s)
 		{
-			Font xf = new Font("ＭＳ ゴシック", (float)1);
+			Font xf = new Font("ＭＳ ゴシック", 1);
 			SizeF size = g.MeasureString(s, xf);
 			xf.Dispose();
-			int w1 = (int)((float)w / size.Width);
-			int h1 = (int)((float)h / size.Height);
+			int w1 = (int)(w / size.Width);
+			int h1 = (int)(h / size.Height);
 			if (w1 < h1)
 			{
 				return w1;
@@ -622,7 +622,7 @@ public void draw(IntPtr Handle, ref FormWindowState sts, Graphics g, Font f, Col
 
 			// カレンダーの横幅からカレンダーのフォントサイズを求める
 			x = CalcFontSize(g, (w*scale/100), h * scale / 900, "99月9999年(平99年)");
-			fn = new Font(f.FontFamily, (float)x, f.Style);
+			fn = new Font(f.FontFamily, x, f.Style);
 
 			// 日付オブジェクト生成とイニシャライズ
 			DateTime d;
@@ -634,8 +634,6 @@ public void draw(IntPtr Handle, ref FormWindowState sts, Graphics g, Font f, Col
 
 			DateTime d1 = new DateTime(year, month, 1);
 			DateTime d2 = d1.AddMonths(1).AddDays(-1);
-			int year2 = d2.Year;
-			int month2 = d2.Month;
 			int day2 = d2.Day;
 
 
@@ -657,10 +655,6 @@ public void draw(IntPtr Handle, ref FormWindowState sts, Graphics g, Font f, Col
 			iro_today = Color.FromArgb(6, 201, 189);
 
 			string s;
-
-			int hour = d.Hour;
-			int minute = d.Minute;
-			int second = d.Second;
 
 
 			int h1;
@@ -694,16 +688,15 @@ public void draw(IntPtr Handle, ref FormWindowState sts, Graphics g, Font f, Col
 			string str = GENGO[jcal.GetEra(d) - 1];
 			s = d.ToString("M月yyyy年") + string.Format("({0}{1}年)", str, d.ToString("yy", ci));
 
-			StringFormat sformat = new StringFormat();
 			Brush blh;
 			blh = new SolidBrush(iro);
-			g.DrawString(s, fn, blh, (w - TextWidth(g, fn, s)) / 2, (float)1);
+			g.DrawString(s, fn, blh, (w - TextWidth(g, fn, s)) / 2, 1);
 
 			if (nMonth == 0)
 			{
 				// 日時を書き込む
 				s = d.ToString("HH:mm");
-				g.DrawString(s, fn, blh, (w - l1) / 2, (float)h1);
+				g.DrawString(s, fn, blh, (w - l1) / 2, h1);
 			}
 
 			// Seven columns of half a five-digit width each, centred horizontally.
@@ -722,7 +715,7 @@ public void draw(IntPtr Handle, ref FormWindowState sts, Graphics g, Font f, Col
 					iro3 = iro_doyou;
 				}
 
-				x = ((int)(i - 1)) * w1;
+				x = (i - 1) * w1;
 				blh.Dispose();
 				blh = new SolidBrush(iro3);
 				// 曜日を書き込む
@@ -733,7 +726,7 @@ public void draw(IntPtr Handle, ref FormWindowState sts, Graphics g, Font f, Col
 
 
 			// 1日から月末まで繰り返し
-			for (int i = (int)1; i <= day2; i++)
+			for (int i = 1; i <= day2; i++)
 			{
 
 				Color iro3;
@@ -788,7 +781,6 @@ public void draw(IntPtr Handle, ref FormWindowState sts, Graphics g, Font f, Col
 				}
 
 			}
-			sformat.Dispose();
 			blh.Dispose();
 			if (fn != null)
 			{

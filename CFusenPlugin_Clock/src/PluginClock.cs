@@ -113,8 +113,8 @@ namespace CFusenPlugin
 				//計測
 				SizeF sz = g.MeasureString(s, bf);
 				//比率を返す
-				int ws = (int)((float)w / sz.Width);
-				int hs = (int)((float)h / sz.Height);
+				int ws = (int)(w / sz.Width);
+				int hs = (int)(h / sz.Height);
 
 				return ws < hs ? ws : hs;
 			}
@@ -268,7 +268,6 @@ namespace CFusenPlugin
 					mkbigbmp();
 					savetime = dt;
 					Graphics g = user.CreateGraphics();
-					Rectangle r2 = new Rectangle(0, 0, savew, saveh);
 					g.DrawImage(bigbmp, 0, 0);
 					g.Dispose();
 				}
@@ -339,7 +338,6 @@ namespace CFusenPlugin
 
 			FontFamily ff = f.FontFamily;
 
-			float fsize = f.Size;
 			font = new System.Drawing.Font(
 				ff,
 				Math.Max(fz/2, 1),
@@ -356,10 +354,7 @@ namespace CFusenPlugin
 			int offset = 0;
 			//直接書く
 			Brush b = new SolidBrush(c);
-			StringFormat sf = new StringFormat();
 
-			int hour = tn.Hour;
-			int minute = tn.Minute;
 			int sec = tn.Second;
 			int astr = TextHeight(g, font, "99");
 			if (bDate)
@@ -380,8 +375,6 @@ namespace CFusenPlugin
 			}
 			if (bTime)
 			{
-				int mx = TextWidth(g, font, "99");
-				int mz = TextWidth(g, font, "99:");
 				str = tn.ToString("HH");
 				if (bSecond)
 				{
@@ -396,14 +389,7 @@ namespace CFusenPlugin
 					// blink.
 					if (0 == sec % 2)
 					{
-						int mxx = TextWidth(g, fontTime, "24");
-						int mzz = TextWidth(g, fontTime, "24 4");
-						int mxxx = TextWidth(g, fontTime, "4");
-						int offx = (mxx + mzz - mxxx) / 2;
-
 						str = tn.ToString("HH:");
-
-						mxx = TextWidth(g, fontTime, "24");
 
 						g.DrawString(str, fontTime, b, xx, offset);
 
@@ -429,7 +415,6 @@ namespace CFusenPlugin
 			}
 
 			b.Dispose();
-			sf.Dispose();
 
 			if (font != null) { font.Dispose(); }
 			if (fontTime != null) { fontTime.Dispose(); }
@@ -486,7 +471,6 @@ namespace CFusenPlugin
 			int fz =CalcFontSize(g, w, h/12, "99");
 			FontFamily ff = f.FontFamily;
 
-			float fsize = f.Size;
 			font = new System.Drawing.Font(
 				ff,
 				Math.Max(fz, 1),
@@ -735,8 +719,7 @@ namespace CFusenPlugin
 				new object[] { s });
 
 			//保存
-			System.Reflection.MethodInfo method2 = tp.GetMethod("SaveFusenFile");
-			method2.Invoke(fusen, null);
+			tp.GetMethod("SaveFusenFile").Invoke(fusen, null);
 
 			//再描画
 			fusen.Invalidate();

@@ -54,7 +54,7 @@ namespace CFusenPlugin
             {
                 SizeF em = g.MeasureString(s, font);
 
-                int fw = (int)((w / em.Width));
+                int fw = (int)(w / em.Width);
                 int fh = (int)(h / em.Height);
                 return (fw < fh) ? fw : fh;
             }
@@ -156,7 +156,7 @@ namespace CFusenPlugin
                 return;
             }
             //常態を覚えとく
-            bFullScreen = (sts == FormWindowState.Maximized) ? true : false;
+            bFullScreen = sts == FormWindowState.Maximized;
 
             if (!File.Exists(fusenname))
             {

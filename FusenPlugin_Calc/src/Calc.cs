@@ -150,7 +150,7 @@ namespace FusenPlugin_Calc
 				// value.
 				lua.DoString(code, "chunk");
 				// A nil x makes this throw, which the catch below reports as an error.
-				string wk = ((object)lua["x"]).ToString();
+				string wk = lua["x"].ToString();
 				Clipboard.SetText(wk);
 				toolStripStatusLabel1.Text = "結果:" + wk;
 			}

@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel;
 using System.Drawing;
 using System.Timers;
 using System.Windows.Forms;
@@ -79,7 +78,7 @@ namespace FusenPlugin_Denko
             SystemTimer.Interval = 100;
             // Elapsed is marshalled onto the note's UI thread, so TimerEvent may draw on the user
             // control directly; the parent must be a Control.
-            SystemTimer.SynchronizingObject = (ISynchronizeInvoke)fusen;
+            SystemTimer.SynchronizingObject = fusen;
             SystemTimer.Elapsed += new ElapsedEventHandler(this.TimerEvent);
         }
 
@@ -236,13 +235,11 @@ namespace FusenPlugin_Denko
             }
 
             //新しいビットマップを作成する
-            int nw = w;
-            int nh = h;
-            Bitmap newbmp = new Bitmap(nw, nh);
+            Bitmap newbmp = new Bitmap(w, h);
             gp = Graphics.FromImage(newbmp);
             //ビットマップを背景色で塗りつぶす
             gp.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.NearestNeighbor;
-            Rectangle r = new Rectangle(0, 0, nw, nh);
+            Rectangle r = new Rectangle(0, 0, w, h);
             using (var bkbrush = new System.Drawing.SolidBrush(nowc)) gp.FillRectangle(bkbrush, r);
 
             //小さい文字列を拡大する
@@ -250,18 +247,18 @@ namespace FusenPlugin_Denko
             {
                 // A negative posx moves the start of the text right by -posx*mg pixels, so it can
                 // enter from the right edge.
-                Rectangle r2 = new Rectangle(-posx * mg, nh - bigbmp.Height * mg, nw / mg * mg, bigbmp.Height * mg);
-                // Only nw/mg source columns are read. Example: nw=200 and mg=3 read 66 columns
+                Rectangle r2 = new Rectangle(-posx * mg, h - bigbmp.Height * mg, w / mg * mg, bigbmp.Height * mg);
+                // Only w/mg source columns are read. Example: w=200 and mg=3 read 66 columns
                 // into 198 pixels.
-                Rectangle r3 = new Rectangle(0, posy, nw / mg, bigbmp.Height);
+                Rectangle r3 = new Rectangle(0, posy, w / mg, bigbmp.Height);
                 gp.DrawImage(bigbmp, r2, r3, GraphicsUnit.Pixel);
             }
             else
             {
-                // The text is anchored to the bottom: the destination starts at nh minus the
+                // The text is anchored to the bottom: the destination starts at h minus the
                 // scaled text height.
-                Rectangle r2 = new Rectangle(0, nh - bigbmp.Height * mg, nw / mg * mg, bigbmp.Height * mg);
-                Rectangle r3 = new Rectangle(posx, posy, nw / mg, bigbmp.Height);
+                Rectangle r2 = new Rectangle(0, h - bigbmp.Height * mg, w / mg * mg, bigbmp.Height * mg);
+                Rectangle r3 = new Rectangle(posx, posy, w / mg, bigbmp.Height);
                 gp.DrawImage(bigbmp, r2, r3, GraphicsUnit.Pixel);
             }
             // Flips back the vertical flip applied in mkbigbmp. The grid lines drawn after this
@@ -271,13 +268,13 @@ namespace FusenPlugin_Denko
             {
                 // Lines every mg pixels, offset by about half a cell, split the enlarged pixels
                 // into separate dots. They are drawn only when mg is above 1.
-                for (int x = (mg + 1) / 2; x < nw; x += mg)
+                for (int x = (mg + 1) / 2; x < w; x += mg)
                 {
-                    gp.DrawLine(System.Drawing.Pens.Black, x, 0, x, nh);
+                    gp.DrawLine(System.Drawing.Pens.Black, x, 0, x, h);
                 }
-                for (int y = mg / 2; y < nh; y += mg)
+                for (int y = mg / 2; y < h; y += mg)
                 {
-                    gp.DrawLine(System.Drawing.Pens.Black, 0, y, nw, y);
+                    gp.DrawLine(System.Drawing.Pens.Black, 0, y, w, y);
                 }
             }
             gp.Dispose();
@@ -303,32 +300,29 @@ namespace FusenPlugin_Denko
                 sts = FormWindowState.Normal;
                 return;
             }
-            int ew = w;
-            int eh = h;
             // An empty note shows a prompt instead. The prompt is also written back through ref.
             if (txt == "")
             {
                 txt = "文字を入力してください";
             }
-            System.Drawing.Color BackColor = fusen.BackColor;
 
             //文字が変更されていたらビットマップを作成しなおす
-            if (txt != savetxt || savew != ew || saveh != eh || savec != c || !f.Equals(savefont))
+            if (txt != savetxt || savew != w || saveh != h || savec != c || !f.Equals(savefont))
             {
                 savetxt = txt;
-                savew = ew;
-                saveh = eh;
+                savew = w;
+                saveh = h;
                 savec = c;
                 savefont = f;
 
                 //ビットマップを作成する
                 stringSize = txtsize(txt, f);
-                mkbigbmp(txt, f, c, BackColor);
+                mkbigbmp(txt, f, c, fusen.BackColor);
             }
 
             try
             {
-                ExpansionTxt(txt, g, ew, eh);
+                ExpansionTxt(txt, g, w, h);
             }
             catch
             { }
@@ -341,8 +335,7 @@ namespace FusenPlugin_Denko
         {
             // Returns a fresh instance without this one's state, so Initialize must run again on
             // the new note.
-            Denko newplugin = new Denko();
-            return newplugin;
+            return new Denko();
         }
 
         /// <summary>

@@ -69,8 +69,7 @@ namespace FusenPlugin_Text
         public IFusenPlugin Clone()
         {
             // プラグインのクローン
-            TextSample1 ts = new TextSample1();
-            return ts;
+            return new TextSample1();
         }
 
         public void left(ref string txt)

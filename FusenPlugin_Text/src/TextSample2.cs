@@ -94,8 +94,7 @@ namespace FusenPlugin_Text
         public IFusenPlugin Clone()
         {
             // プラグインのクローン
-            TextSample2 ts = new TextSample2();
-            return ts;
+            return new TextSample2();
         }
 
         public void left(ref string txt)

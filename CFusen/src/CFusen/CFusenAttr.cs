@@ -226,7 +226,7 @@ namespace CFusen
             fmStyle = (DashStyle)ConvertDecToInt(match.Groups[14].ToString());
             fmWidth = ConvertDecToInt(match.Groups[15].ToString());
             //TopFlag(1/0)
-            bTopFlag = ((match.Groups[16].ToString() == "1") ? true : false);
+            bTopFlag = match.Groups[16].ToString() == "1";
             //nTemp
             nTemp = ConvertHexToInt(match.Groups[17].ToString());
             //nCal
@@ -268,7 +268,7 @@ namespace CFusen
                                         fmColor.R, fmColor.G, fmColor.B, (int)fmStyle, fmWidth,
                                         tp, nTemp, nCal2Char(nCal), Charset,
                                         at, linkPos, nCal2Char(Opacity), rev2,
-                                        __Util.ToBiasDate(tDoTime).ToString("X8"),
+                                        __Util.ToBiasDate(tDoTime),
                                         (int)(AFont.Style), SaveFontSize(AFont.Size), AFont.Name
                                         );
             return str;

@@ -178,8 +178,6 @@ using System.Runtime.InteropServices;
 			string outputStr = "";
 			if (10 <= f.attr.nCal)
 			{	// 10～付箋の時
-				int ruleNum;
-				_ = int.TryParse(f.UserControlTextBox.Text, out ruleNum);
 				string pluginName = "(不明)";
 				if (f.plugin != null)
 					pluginName = f.plugin.PluginName;

@@ -231,7 +231,7 @@ namespace CFusen
                 }
             }
             // Snap and resize hit width equals the frame width plus the base CBORDER.
-            this.borderwidth = attr.fmWidth + Form_Snap.CBORDER; ;
+            this.borderwidth = attr.fmWidth + Form_Snap.CBORDER;
 
             //この付箋の枠の線種のメニューに変更
             foreach (ToolStripMenuItem _c in new ToolStripMenuItem[]{
@@ -742,7 +742,7 @@ namespace CFusen
         }
         private void frmPostIt_Paint(Object sender, PaintEventArgs e)
         {
-            using (Pen pen = new Pen(this.attr.fmColor, (float)this.attr.fmWidth))
+            using (Pen pen = new Pen(this.attr.fmColor, this.attr.fmWidth))
             {
                 Graphics g = e.Graphics;
                 pen.Alignment = PenAlignment.Inset;
@@ -1322,8 +1322,7 @@ namespace CFusen
             }
             else
             {
-                int id = t;
-                IFusenPlugin plugin = findPlugin(id);
+                IFusenPlugin plugin = findPlugin(t);
                 if (plugin != null)
                 {
                     if (plugin.template != "")

@@ -489,8 +489,7 @@ namespace FusenPlugin_LuaScript
         /// </summary>
         public IFusenPlugin Clone()
 		{
-			LuaScript s = new LuaScript();
-			return s;
+			return new LuaScript();
 		}
 
 		public int id
