@@ -737,7 +737,7 @@ public void draw(IntPtr Handle, ref FormWindowState sts, Graphics g, Font f, Col
 				string str_day;
 				str_day = HolidayName(d3);
 				//*************************
-				if ((int)d3.DayOfWeek == 0 || (str_day != ""))
+				if (d3.DayOfWeek == DayOfWeek.Sunday || (str_day != ""))
 				{
 					iro3 = iro_holiday;
 				}

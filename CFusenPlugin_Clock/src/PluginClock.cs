@@ -443,21 +443,21 @@ namespace CFusenPlugin
 		/// Angles are in radians. 0h is π/2, the top of the dial, because y is computed as centre
 		/// minus sine.
 		/// </summary>
-		private static double DegrOf0h = 1.5707963267948966;
+		private static double DegrOf0h = Math.PI / 2;
 		/// <summary>
 		/// π/3 is where the "1" sits, 30° clockwise from the top. The number loop starts here and
 		/// moves clockwise.
 		/// </summary>
-		private static double DegrOf1h = 1.0471975511965976;
+		private static double DegrOf1h = Math.PI / 3;
 		/// <summary>
 		/// π/6 (30°) per hour on the dial.
 		/// </summary>
-		private static double DegrPerHour = 0.5235987755982988;
+		private static double DegrPerHour = Math.PI / 6;
 		/// <summary>
 		/// π/30 (6°) per minute. The second hand uses the same step.
 		/// </summary>
-		private static double DegrPerMin = 0.10471975511965977;
-		private static double DegrPerSec = 0.10471975511965977;
+		private static double DegrPerMin = Math.PI / 30;
+		private static double DegrPerSec = Math.PI / 30;
 
 		public void draw_analog(
 				Graphics g,

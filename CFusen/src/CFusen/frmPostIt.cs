@@ -940,11 +940,11 @@ namespace CFusen
 
         private CFusenAttr MakeNewAttr(int t)
         {
-            // Template attributes with plugin id t and the link on the left. Callers then
+            // Template attributes with plugin id t and the link on the right. Callers then
             // overwrite what must carry over.
             CFusenAttr newattr = new CFusenAttr(LoadAttrFromTemplate(t));
             newattr.nCal = t;
-            newattr.linkPos = 0;
+            newattr.linkPos = CFusenDefs.LINKPOSRIGHT;
 
             return newattr;
         }
@@ -982,7 +982,7 @@ namespace CFusen
                 newattr.y = (this.Top + 10);
                 newattr.w = this.Width;
                 newattr.h = this.Height;
-                newattr.linkPos = 0;
+                newattr.linkPos = CFusenDefs.LINKPOSRIGHT;
                 newattr.tDoTime = __Config.dtBase;
                 newattr.bAlert = false;
                 f = new frmPostIt(newattr); //付箋の動作を開始
@@ -1525,7 +1525,7 @@ namespace CFusen
                         {
                             // In link mode the target opens its own link by receiving WM_OPENLINK
                             // on its own message loop.
-                            PostMessage(f1.Handle, WinFormDefs.WM_OPENLINK, (IntPtr)0, (IntPtr)0);
+                            PostMessage(f1.Handle, WinFormDefs.WM_OPENLINK, IntPtr.Zero, IntPtr.Zero);
                         }
                         else
                         {
